@@ -6,7 +6,7 @@
 set -eu
 root=$(cd "$(dirname "$0")" && pwd)
 run="$root/run"
-mkdir -p "$run/mail" "$run/nginx"
+mkdir -p "$run/mail/tmp" "$run/mail/new" "$run/mail/cur" "$run/nginx"
 
 stop() {
   for p in nginx fastcgi smtp sql; do

@@ -64,6 +64,26 @@ namespace SE
             }
         }
 
+        /// <summary>
+        /// The site catches its own errors: the exception is kept under a new key for
+        /// ErrorMessage.aspx, which shows it and can mail it to the admin.
+        /// </summary>
+        protected void Application_Error(object sender, EventArgs e)
+        {
+            Exception ex = Server.GetLastError();
+            if (ex == null)
+            {
+                return;
+            }
+            string key = Guid.NewGuid().ToString("N");
+            lock (SE.UserManager.ErrorDictionary.ErrorDic)
+            {
+                SE.UserManager.ErrorDictionary.ErrorDic[key] = ex;
+            }
+            Server.ClearError();
+            Response.Redirect("~/ErrorMessage.aspx?err=" + key, false);
+        }
+
         protected void Application_End(object sender, EventArgs e)
         {
         }

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="LineStopInfo.asmx.cs" Class="SE.LineStopInfo" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="SEMailService.asmx.cs" Class="SE.MailService" %>
