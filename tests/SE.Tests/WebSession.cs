@@ -34,6 +34,12 @@ namespace SE.Tests
             return Send(new Uri(new Uri(SiteFixture.BaseUrl), url), null, null);
         }
 
+        /// <summary>A plain form post (a web service call), with the session's cookies.</summary>
+        public string Post(string url, IDictionary<string, string> fields)
+        {
+            return Send(new Uri(new Uri(SiteFixture.BaseUrl), url), new Dictionary<string, string>(fields), null);
+        }
+
         /// <summary>Posts the page's first form back, pressing button (a name, or null for none).</summary>
         public string Submit(string button, IDictionary<string, string> changes = null, string eventTarget = null,
             string eventArgument = "", IDictionary<string, byte[]> files = null)

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="AutoComplete.cs" Class="SE.SupplierManager.AutoComplete" %>
