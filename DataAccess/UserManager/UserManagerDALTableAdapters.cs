@@ -57,8 +57,9 @@ namespace UserManagerDALTableAdapters
         }
 
         #region Account manager (users with their department, job title and group names)
-        private const string ListSelect = "SELECT u.UserID, u.UserName, u.Email, u.Tel, u.DeptID, d.DeptName, u.JobTitleID, j.JobTitleName, "
-            + "u.GroupID, g.GroupName, u.UserType, u.Remark FROM UserInfo u LEFT JOIN Department d ON d.DeptID = u.DeptID "
+        private const string ListColumns = "SELECT u.UserID, u.UserName, u.Email, u.Tel, u.DeptID, d.DeptName, u.JobTitleID, j.JobTitleName, "
+            + "u.GroupID, g.GroupName, u.UserType, u.Remark";
+        private const string ListFrom = " FROM UserInfo u LEFT JOIN Department d ON d.DeptID = u.DeptID "
             + "LEFT JOIN JobTitle j ON j.JobTitleID = u.JobTitleID LEFT JOIN UserGroup g ON g.GroupID = u.GroupID";
 
         /// <summary>
@@ -67,7 +68,7 @@ namespace UserManagerDALTableAdapters
         public DataTable GetUserList(int? deptID, int? userType)
         {
             string where = (deptID.HasValue ? " AND u.DeptID = @DeptID" : "") + (userType.HasValue ? " AND u.UserType = @UserType" : "");
-            return FillTable(ListSelect + " WHERE 1 = 1" + where + " ORDER BY u.UserID", P("@DeptID", deptID), P("@UserType", userType));
+            return FillTable(ListColumns + ListFrom + " WHERE 1 = 1" + where + " ORDER BY u.UserID", P("@DeptID", deptID), P("@UserType", userType));
         }
 
         /// <summary>
@@ -75,15 +76,16 @@ namespace UserManagerDALTableAdapters
         /// </summary>
         public DataTable GetUsersWithoutDept()
         {
-            return FillTable(ListSelect + " WHERE u.DeptID IS NULL ORDER BY u.UserID");
+            return FillTable(ListColumns + ListFrom + " WHERE u.DeptID IS NULL ORDER BY u.UserID");
         }
 
         /// <summary>
-        /// One user with the names of department, job title and group (no row when there is none).
+        /// One user with the names of department, job title and group (no row when there is none), and an empty
+        /// Password column for the edit form's password box (the stored password is not read).
         /// </summary>
         public DataTable GetUserDetail(string userID)
         {
-            return FillTable(ListSelect + " WHERE u.UserID = @UserID", P("@UserID", userID));
+            return FillTable(ListColumns + ", '' AS Password" + ListFrom + " WHERE u.UserID = @UserID", P("@UserID", userID));
         }
 
         /// <summary>

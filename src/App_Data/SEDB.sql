@@ -228,6 +228,12 @@ INSERT INTO UserInfo (UserID, UserName, Password, Email, UserType)
 VALUES ('admin', 'Administrator', '8c6976e5b5410415bde908bd4dee15dfb167a9c873fc4bb8a81f6f2ab448a918', 'admin@se.local', 1);
 GO
 
+-- Departments: no page edits them (the account and e-mail list pages only choose from them).
+INSERT INTO Department (DeptName) VALUES ('Quality');
+INSERT INTO Department (DeptName) VALUES ('Purchasing');
+INSERT INTO Department (DeptName) VALUES ('Production');
+GO
+
 INSERT INTO S_ParaSetting (TargetPPM, EBeginDate, AlertDate, alertscore) VALUES (500, 1, 10, 80);
 GO
 

@@ -48,6 +48,11 @@ namespace SE.ParaSetting
         }
         protected void btnset_Click(object sender, EventArgs e)
         {
+            // The validators refuse on the server too (a client without script posts the fields as they are).
+            if (!Page.IsValid)
+            {
+                return;
+            }
             ParameterSettingBLL pt = new ParameterSettingBLL();
             string pm = Txt1.Text.ToString().Trim();
             string bdate = Txt2.Text.ToString().Trim();
