@@ -190,9 +190,20 @@ namespace BusinessLogic.QualityEvaluation
         /// The suppliers evaluated for the month (state "Finished", with TotalScore) or not yet
         /// evaluated (any other state): SnID, SupplierID, CompanyName, TotalScore.
         /// </summary>
-        public DataTable GetSuppliersByState(int year, int month, string state)
+        public List<SupplierOfMonth> GetSuppliersByState(int year, int month, string state)
         {
-            return dal.GetSuppliersByEvaluated(year, month, state == "Finished");
+            List<SupplierOfMonth> suppliers = new List<SupplierOfMonth>();
+            foreach (DataRow row in dal.GetSuppliersByEvaluated(year, month, state == "Finished").Rows)
+            {
+                suppliers.Add(new SupplierOfMonth
+                {
+                    SnID = DataAccess.SqlHelper.ToGuid(row["SnID"]).ToString(),
+                    SupplierID = row["SupplierID"].ToString(),
+                    CompanyName = row["CompanyName"].ToString(),
+                    TotalScore = row["TotalScore"] == DBNull.Value ? (int?)null : Convert.ToInt32(row["TotalScore"])
+                });
+            }
+            return suppliers;
         }
 
         /// <summary>
@@ -206,10 +217,12 @@ namespace BusinessLogic.QualityEvaluation
 
         /// <summary>
         /// Stores the supplier's evaluation of the month (once: a month already evaluated is kept).
+        /// The measured values and scores come as the page's text; an empty one is stored as null
+        /// (a score as 0).
         /// </summary>
-        public int InsertQualityEvaluate(string snID, int year, int month, int? QualifiedBatch, int? TotalBatch, decimal? QualifiedRate, int? BatchScore,
-            decimal? ZeroHourDefect, int? PPMScore, int? SampleCount, int? SampleDefect, decimal? SampleRate, int? SampleScore,
-            int? FreezeQty, int? OutputQty, decimal? FreezeRate, int? FreezeScore, int? StoppedMinutes, int? StoppedScore, bool Flaw, string evaluator)
+        public int InsertQualityEvaluate(string snID, int year, int month, string QualifiedBatch, string TotalBatch, string QualifiedRate, string BatchScore,
+            string ZeroHourDefect, string PPMScore, string SampleCount, string SampleDefect, string SampleRate, string SampleScore,
+            string FreezeQty, string OutputQty, string FreezeRate, string FreezeScore, string StoppedMinutes, string StoppedScore, bool Flaw, string evaluator)
         {
             return dal.InsertEvaluation(new Guid(snID), year, month, EvaluationValues(QualifiedBatch, TotalBatch, QualifiedRate, BatchScore,
                 ZeroHourDefect, PPMScore, SampleCount, SampleDefect, SampleRate, SampleScore, FreezeQty, OutputQty, FreezeRate, FreezeScore,
@@ -217,11 +230,11 @@ namespace BusinessLogic.QualityEvaluation
         }
 
         /// <summary>
-        /// Changes the evaluation with the ID.
+        /// Changes the evaluation with the ID (values as in InsertQualityEvaluate).
         /// </summary>
-        public int UpdateQualityEvaluate(int ID, int? QualifiedBatch, int? TotalBatch, decimal? QualifiedRate, int? BatchScore,
-            decimal? ZeroHourDefect, int? PPMScore, int? SampleCount, int? SampleDefect, decimal? SampleRate, int? SampleScore,
-            int? FreezeQty, int? OutputQty, decimal? FreezeRate, int? FreezeScore, int? StoppedMinutes, int? StoppedScore, bool Flaw, string evaluator)
+        public int UpdateQualityEvaluate(int ID, string QualifiedBatch, string TotalBatch, string QualifiedRate, string BatchScore,
+            string ZeroHourDefect, string PPMScore, string SampleCount, string SampleDefect, string SampleRate, string SampleScore,
+            string FreezeQty, string OutputQty, string FreezeRate, string FreezeScore, string StoppedMinutes, string StoppedScore, bool Flaw, string evaluator)
         {
             return dal.UpdateEvaluation(ID, EvaluationValues(QualifiedBatch, TotalBatch, QualifiedRate, BatchScore,
                 ZeroHourDefect, PPMScore, SampleCount, SampleDefect, SampleRate, SampleScore, FreezeQty, OutputQty, FreezeRate, FreezeScore,
@@ -229,34 +242,66 @@ namespace BusinessLogic.QualityEvaluation
         }
 
         /// <summary>
-        /// The values in the order of EvaluationDAL.EvaluationColumns. A missing score counts 0, a
-        /// flawed evaluation scores 0 everywhere, and TotalScore is the sum of the five scores.
+        /// The values in the order of EvaluationDAL.EvaluationColumns. A flawed evaluation scores 0
+        /// everywhere, and TotalScore is the sum of the five scores.
         /// </summary>
-        private static object[] EvaluationValues(int? qualifiedBatch, int? totalBatch, decimal? qualifiedRate, int? batchScore,
-            decimal? zeroHourDefect, int? ppmScore, int? sampleCount, int? sampleDefect, decimal? sampleRate, int? sampleScore,
-            int? freezeQty, int? outputQty, decimal? freezeRate, int? freezeScore, int? stoppedMinutes, int? stoppedScore, bool flaw)
+        private static object[] EvaluationValues(string qualifiedBatch, string totalBatch, string qualifiedRate, string batchScore,
+            string zeroHourDefect, string ppmScore, string sampleCount, string sampleDefect, string sampleRate, string sampleScore,
+            string freezeQty, string outputQty, string freezeRate, string freezeScore, string stoppedMinutes, string stoppedScore, bool flaw)
         {
-            int[] scores = { batchScore ?? 0, ppmScore ?? 0, sampleScore ?? 0, freezeScore ?? 0, stoppedScore ?? 0 };
-            if (flaw)
+            int[] scores = new int[5];
+            if (!flaw)
             {
-                scores = new int[5];
+                scores = new[] { ToInt(batchScore) ?? 0, ToInt(ppmScore) ?? 0, ToInt(sampleScore) ?? 0, ToInt(freezeScore) ?? 0, ToInt(stoppedScore) ?? 0 };
             }
-            return new object[] { qualifiedBatch, totalBatch, qualifiedRate, scores[0], zeroHourDefect, scores[1],
-                sampleCount, sampleDefect, sampleRate, scores[2], freezeQty, outputQty, freezeRate, scores[3],
-                stoppedMinutes, scores[4], scores[0] + scores[1] + scores[2] + scores[3] + scores[4], flaw };
+            return new object[] { ToInt(qualifiedBatch), ToInt(totalBatch), ToDecimal(qualifiedRate), scores[0], ToDecimal(zeroHourDefect), scores[1],
+                ToInt(sampleCount), ToInt(sampleDefect), ToDecimal(sampleRate), scores[2], ToInt(freezeQty), ToInt(outputQty), ToDecimal(freezeRate), scores[3],
+                ToInt(stoppedMinutes), scores[4], scores[0] + scores[1] + scores[2] + scores[3] + scores[4], flaw };
+        }
+
+        private static int? ToInt(string text)
+        {
+            return string.IsNullOrWhiteSpace(text) ? (int?)null : Convert.ToInt32(text.Trim());
+        }
+
+        private static decimal? ToDecimal(string text)
+        {
+            return string.IsNullOrWhiteSpace(text) ? (decimal?)null : Convert.ToDecimal(text.Trim());
         }
 
         /// <summary>
         /// The supplier's zero-hour defects of the month.
         /// </summary>
-        public DataTable GetZeroHourDefects(string snID, int year, int month)
+        public List<ZeroHourDefect> GetZeroHourDefects(string snID, int year, int month)
         {
-            return dal.GetZeroHourDefects(new Guid(snID), year, month);
+            return ToZeroHourDefects(dal.GetZeroHourDefects(new Guid(snID), year, month));
         }
 
-        public DataTable GetZeroHourDefect(int ID)
+        /// <summary>
+        /// One zero-hour defect (an empty list when the ID is unknown).
+        /// </summary>
+        public List<ZeroHourDefect> GetZeroHourDefect(int ID)
         {
-            return dal.GetZeroHourDefect(ID);
+            return ToZeroHourDefects(dal.GetZeroHourDefect(ID));
+        }
+
+        private static List<ZeroHourDefect> ToZeroHourDefects(DataTable table)
+        {
+            List<ZeroHourDefect> defects = new List<ZeroHourDefect>();
+            foreach (DataRow row in table.Rows)
+            {
+                defects.Add(new ZeroHourDefect
+                {
+                    ID = Convert.ToInt32(row["ID"]),
+                    PartNo = row["PartNo"] as string,
+                    PartName = row["PartName"] as string,
+                    DefectDescription = row["DefectDescription"] as string,
+                    DefectQty = Convert.ToInt32(row["DefectQty"]),
+                    InputQty = Convert.ToInt32(row["InputQty"]),
+                    Remark = row["Remark"] as string
+                });
+            }
+            return defects;
         }
 
         public int InsertZeroHourDefect(string snID, int year, int month, string PartNo, string PartName, string DefectDescription, int DefectQty, int InputQty, string Remark)

@@ -210,7 +210,8 @@ namespace SE.QualityEvaluation
             //得到其中一个DataTable 
             DataTable dataTable = ds.Tables["Cake"];
             //将表结构写到硬盘，成为一个XML文件 
-            dataTable.WriteXmlSchema("c:\\Cake.xml");
+            // The drive path of the first version does not exist on this host; the temp folder does.
+            dataTable.WriteXmlSchema(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Cake.xml"));
             Cache["Cake"] = dataTable;
             //跳转到CakePicture.aspx页面 
             Response.Redirect("CakePicture.aspx");

@@ -1008,6 +1008,8 @@ namespace SE.QualityEvaluation
                         else
                         {
                             Stream fs = fu.PostedFile.InputStream;
+                            // FileBytes above read the stream to its end; read it again from the start.
+                            fs.Seek(0, SeekOrigin.Begin);
                             int bytesize = fu.PostedFile.ContentLength;
                             byte[] data = new byte[bytesize];
                             int n2 = fs.Read(data, 0, bytesize);

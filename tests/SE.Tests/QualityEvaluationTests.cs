@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -85,14 +84,14 @@ namespace SE.Tests
             Assert.Contains("Success", s.Html);
             s.Submit("btnUpDate", new Dictionary<string, string> { { Names(s, "txtDefect_Description")[0], "changed text" } });
             Assert.Contains("Success", s.Html);
-            var items = SqlHelper.FillTable("SELECT no, Defect_Description FROM S_ItemsEvaluationReportDaoru WHERE SnID = @SnID ORDER BY EvaluationItem",
-                SqlHelper.P("@SnID", sup.Item1));
-            Assert.Equal(5, items.Rows.Count);
-            Assert.Equal("changed text", items.Rows[0]["Defect_Description"]);
+            Assert.Equal(5, SqlHelper.ExecuteCount("SELECT COUNT(*) FROM S_ItemsEvaluationReportDaoru WHERE SnID = @SnID", SqlHelper.P("@SnID", sup.Item1)));
+            var item = SqlHelper.FillTable("SELECT no, Defect_Description FROM S_ItemsEvaluationReportDaoru WHERE SnID = @SnID AND EvaluationItem = 'Lot complaint'",
+                SqlHelper.P("@SnID", sup.Item1)).Rows[0];
+            Assert.Equal("changed text", item["Defect_Description"]);
 
             byte[] picture = { 0xFF, 0xD8, 0xFF, 0xE0, 1, 2, 3, 4, 5, 0xFF, 0xD9 };
             s.Submit(Names(s, "btnUp1")[0], null, null, "", new Dictionary<string, byte[]> { { Names(s, "FileUpload1")[0] + "|p.jpg", picture } });
-            Assert.Equal(picture, s.GetBytes("ImageHandler.ashx?no=" + items.Rows[0]["no"]));
+            Assert.Equal(picture, s.GetBytes("ImageHandler.ashx?no=" + item["no"]));
         }
 
         [Fact]
@@ -136,7 +135,7 @@ namespace SE.Tests
             s.Get("QualityEvaluation/ZreoHourDefect.aspx?ZD=" + Uri.EscapeDataString(sup.Item1 + ";" + sup.Item3 + ";" + Year + ";9"));
             s.Submit("btnInsert", new Dictionary<string, string> { { "txtPartNo", "P-1" }, { "txtDefectQty", "3" }, { "txtInputQty", "10000" } });
             Assert.Contains("P-1", s.Html);
-            Assert.Equal("300.00", new BusinessLogic.QualityEvaluation.EvaluationBLL().GetZeroDefectValue(sup.Item1, Year.ToString(), "9"));
+            Assert.Equal(300m, decimal.Parse(new BusinessLogic.QualityEvaluation.EvaluationBLL().GetZeroDefectValue(sup.Item1, Year.ToString(), "9")));
 
             s.Submit(null, null, Name(s, "gvZeroDefect"), "Select$0");
             string delete = Name(s, "ibtnDelete");
@@ -158,11 +157,14 @@ namespace SE.Tests
         }
 
         [Fact]
-        public void HistorySearchShowsTheEvaluationAndItsDetails()
+        public void HistorySearchShowsDetailsAndTheGroupCakePicture()
         {
             var sup = NewSupplier();
-            new BusinessLogic.QualityEvaluation.EvaluationBLL().InsertQualityEvaluate(sup.Item1.ToString(), Year, 11,
-                1, 1, 100, 20, 0, 20, 1, 0, 0, 20, 0, 1, 0, 20, 0, 20, false, "admin");
+            SqlHelper.ExecuteNonQuery("INSERT INTO S_QualityEvaluate (SnID, SupplierID, EYear, EMonth, BatchScore, TotalScore, Evaluator, EvaluateTime)"
+                + " VALUES (@SnID, @SupplierID, @Y, 11, 20, 20, 'admin', @Time)",
+                SqlHelper.P("@SnID", sup.Item1), SqlHelper.P("@SupplierID", sup.Item2), SqlHelper.P("@Y", Year), SqlHelper.P("@Time", DateTime.Now));
+            string group = Guid.NewGuid().ToString();
+            SqlHelper.ExecuteNonQuery("INSERT INTO S_SupplierGroup (GroupID, GroupName) VALUES (@GroupID, 'QE group')", SqlHelper.P("@GroupID", group));
             var s = WebSession.SignIn();
             s.Get("QualityEvaluation/EvaluationInfoHistory.aspx");
             string search = Name(s, "imgSearch");
@@ -173,6 +175,10 @@ namespace SE.Tests
             Assert.Contains(sup.Item3, s.Html);
             s.Submit(null, null, Name(s, "SmartGridView1"), "Select$0");
             Assert.Contains(DateTime.Now.ToString("yyyy-MM-dd"), s.Html);
+
+            s.Submit(null, new Dictionary<string, string> { { "ddlGroup", group } }, Name(s, "ddlGroup"));
+            Assert.EndsWith("/CakePicture.aspx", s.Url.AbsolutePath);
+            Assert.Contains(sup.Item2, s.Html);
         }
 
         /// <summary>A new supplier: (SnID, supplier number, company name).</summary>

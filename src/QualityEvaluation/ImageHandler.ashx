@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="ImageHandler.cs" Class="SE.QualityEvaluation.ImageHandler" %>
