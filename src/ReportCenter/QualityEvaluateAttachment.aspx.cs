@@ -51,7 +51,7 @@ namespace SE.ReportCenter
             SupplierManagerBLL sm = new SupplierManagerBLL();
             CleverSoft.SOA.Infrastructure.Supplier.Supplier supplier = sm.GetSupplierByNo(SupplierID);
             
-            string path = "~/Uploadfiles/";
+            string path = "~/UploadFiles/";
             string Dir = Server.MapPath(path);
             bool isDirExist = System.IO.Directory.Exists(Dir);
             int Exsist = -1 ;
