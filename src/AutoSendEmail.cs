@@ -197,11 +197,11 @@ namespace SE
             System.Data.DataTable dt = new System.Data.DataTable();
             Assembly exeAssembly = Assembly.GetExecutingAssembly();
             // The assembly path minus its file name and one more folder gives the root that holds
-            // ReportCenter. Example: X\bin\SE.dll gives X, and the file becomes
-            // X\ReportCenter\name.
+            // ReportCenter. Example: X/bin/SE.dll gives X, and the file becomes
+            // X\ReportCenter\name (the backslashes are mapped by MONO_IOMAP=all).
             string fullname = new Uri(exeAssembly.CodeBase).LocalPath;
-            string info = fullname.Substring(0, fullname.LastIndexOf('\\'));
-            info = info.Substring(0, info.LastIndexOf('\\'));
+            string info = fullname.Substring(0, fullname.LastIndexOf(Path.DirectorySeparatorChar));
+            info = info.Substring(0, info.LastIndexOf(Path.DirectorySeparatorChar));
             // saveFileName comes in as a bare file name and leaves as a full path, or as "" when
             // there is no data. Callers attach it only when it is non-empty.
             saveFileName = info + "\\ReportCenter\\" + saveFileName;
@@ -256,8 +256,8 @@ namespace SE
             {
                 Assembly exeAssembly = Assembly.GetExecutingAssembly();
                 string fullname = new Uri(exeAssembly.CodeBase).LocalPath;
-                string info = fullname.Substring(0, fullname.LastIndexOf('\\'));
-                info = info.Substring(0, info.LastIndexOf('\\'));
+                string info = fullname.Substring(0, fullname.LastIndexOf(Path.DirectorySeparatorChar));
+                info = info.Substring(0, info.LastIndexOf(Path.DirectorySeparatorChar));
                 saveFileName = info + "\\ReportCenter\\" + saveFileName;
 
                 string rptFileName = info + "\\ReportCenter\\";
@@ -278,8 +278,8 @@ namespace SE
             QualityEvaluationReportBLL evaluationReportBLL = new QualityEvaluationReportBLL();
             Assembly exeAssembly = Assembly.GetExecutingAssembly();
             string fullname = new Uri(exeAssembly.CodeBase).LocalPath;
-            string info = fullname.Substring(0, fullname.LastIndexOf('\\'));
-            info = info.Substring(0, info.LastIndexOf('\\'));
+            string info = fullname.Substring(0, fullname.LastIndexOf(Path.DirectorySeparatorChar));
+            info = info.Substring(0, info.LastIndexOf(Path.DirectorySeparatorChar));
             saveFileName = info + "\\ReportCenter\\" + saveFileName;
 
             string rptFileName = info + "\\ReportCenter\\";

@@ -9,7 +9,7 @@ using System.Configuration;
 namespace SE
 {
     [WebService(Namespace = "http://tempuri.org/")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
+    [WebServiceBinding(ConformsTo = WsiProfiles.None)]
     [System.ComponentModel.ToolboxItem(false)]
     public class MailService : System.Web.Services.WebService
     {
@@ -49,7 +49,7 @@ namespace SE
             }
             return true;
         }
-        [WebMethod]
+        [WebMethod(MessageName = "SendMailNoCC")]
         public bool SendMail(string From, string FromName, string To, string Subject, string Body)
         {
             string SmtpServer = ConfigurationManager.AppSettings["SMTPServer"];
@@ -57,7 +57,7 @@ namespace SE
             string Password = ConfigurationManager.AppSettings["SMTPPassword"];
             return SendMail(From, FromName, To, "", Subject, Body, SmtpServer, SmtpUserID, Password);
         }
-        [WebMethod]
+        [WebMethod(MessageName = "SendMailCC")]
         public bool SendMail(string From, string FromName, string To, string CC, string Subject, string Body)
         {
             string SmtpServer = ConfigurationManager.AppSettings["SMTPServer"];

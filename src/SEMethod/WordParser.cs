@@ -329,6 +329,17 @@ namespace SE.SEMethod
         #endregion
         #region 枚举变量
         /// <summary>
+        /// 解析的各个环节的状态
+        /// </summary>
+        public enum ParserStatus
+        {
+            Init,
+            Start,
+            Reader,
+            End,
+        }
+
+        /// <summary>
         /// 解析Word文档每行的状态
         /// </summary>
         [Flags]
