@@ -94,7 +94,8 @@ namespace SE.Tests
             foreach (Match m in Regex.Matches(html, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
             {
                 var opt = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"");
-                if (!opt.Success) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
+                // A list box (size above 1) with nothing selected posts nothing; a drop-down posts its first option.
+                if (!opt.Success && !Regex.IsMatch(m.Value.Substring(0, m.Value.IndexOf('>')), "multiple|size=\"([2-9]|\\d\\d)")) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
                 if (opt.Success) fields[HttpUtility.HtmlDecode(m.Groups[1].Value)] = HttpUtility.HtmlDecode(opt.Groups[1].Value);
             }
             foreach (Match m in Regex.Matches(html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
