@@ -45,7 +45,7 @@ namespace BusinessLogic.SupplierManager
                 SnID = SqlHelper.ToGuid(row["SnID"]),
                 SupplierNO = Text(row["SupplierID"]),
                 SupplierName = Text(row["CompanyName"]),
-                Email = Text(row["Email"]),
+                Email = row["Email"].ToString(),
                 InnerContact = Text(row["InnerContact"])
             };
         }
