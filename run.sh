@@ -3,9 +3,10 @@
 #   SQL Server stand-in 14330 (stubs/SqlServer, database run/SEDB.db, schema src/App_Data/SEDB.sql when new),
 #   mail server 2525 (aiosmtpd, messages in run/mail), mono FastCGI 9001 serving / (src) and /Sso (stubs/Sso),
 #   nginx 8080 in front.   Usage: bash run.sh [--no-build] | bash run.sh stop
+#   SE_RUN names another folder for run/ (the database, mail, logs and pids): the tests set it.
 set -eu
 root=$(cd "$(dirname "$0")" && pwd)
-run="$root/run"
+run="${SE_RUN:-$root/run}"
 mkdir -p "$run/mail/tmp" "$run/mail/new" "$run/mail/cur" "$run/nginx"
 
 stop() {
@@ -22,7 +23,9 @@ wait_port() { for _ in $(seq 1 120); do (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/n
 dotnet "$root/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" --port 14330 --db "$run/SEDB.db" \
   --schema "$root/src/App_Data/SEDB.sql" > "$run/sql.log" 2>&1 &
 echo $! > "$run/sql.pid"
-/usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$run/mail" > "$run/smtp.log" 2>&1 &
+# aiosmtpd refuses lines over 1,000 bytes, which a company mail server takes (the report mail's table is one line).
+/usr/bin/python3 -c 'import aiosmtpd.smtp, aiosmtpd.main; aiosmtpd.smtp.SMTP.line_length_limit = 1 << 20; aiosmtpd.main.main()' \
+  -n -l 127.0.0.1:2525 -c aiosmtpd.handlers.Mailbox "$run/mail" > "$run/smtp.log" 2>&1 &
 echo $! > "$run/smtp.pid"
 MONO_IOMAP=all fastcgi-mono-server4 "/applications=/:$root/src/,/Sso:$root/stubs/Sso/" \
   /socket=tcp:127.0.0.1:9001 > "$run/fastcgi.log" 2>&1 &

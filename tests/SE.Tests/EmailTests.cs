@@ -29,7 +29,7 @@ namespace SE.Tests
         {
             string id = Guid.NewGuid().ToString("N").Substring(0, 8);
             string notice = "l13n" + id, report = "l13r" + id, supplierMail = "l13s" + id + "@se.local";
-            Guid snID = Guid.NewGuid();
+            Guid[] snIDs = Enumerable.Range(0, 11).Select(k => Guid.NewGuid()).ToArray();
             var lists = SqlHelper.FillTable("SELECT ID, EmailList FROM S_EmailList");
             try
             {
@@ -43,10 +43,16 @@ namespace SE.Tests
                     SqlHelper.ExecuteNonQuery("UPDATE S_EmailList SET EmailList = @List WHERE ReportType = @Type",
                         SqlHelper.P("@List", user), SqlHelper.P("@Type", user == notice ? "Quality Evaluation Notice" : "Quality Evaluation Report"));
                 }
-                SqlHelper.ExecuteNonQuery("INSERT INTO S_SupplierInfo (SnID, SupplierID, CompanyName, Email, InnerContact) VALUES (@SnID, @No, @Name, @Email, 'admin')",
-                    SqlHelper.P("@SnID", snID), SqlHelper.P("@No", "L13" + id), SqlHelper.P("@Name", "Supplier L13" + id), SqlHelper.P("@Email", supplierMail));
-                SqlHelper.ExecuteNonQuery("INSERT INTO S_QualityEvaluate (SnID, SupplierID, EYear, EMonth, TotalScore) VALUES (@SnID, @No, @Y, 4, 50)",
-                    SqlHelper.P("@SnID", snID), SqlHelper.P("@No", "L13" + id), SqlHelper.P("@Y", Year));
+                // Ten suppliers below the alert score in month 4 (the report's table, one line of the mail, is
+                // over 1,000 bytes); in month 6 one without an e-mail address (NULL).
+                for (int k = 0; k < 11; k++)
+                {
+                    SqlHelper.ExecuteNonQuery("INSERT INTO S_SupplierInfo (SnID, SupplierID, CompanyName, Email, InnerContact) VALUES (@SnID, @No, @Name, @Email, 'admin')",
+                        SqlHelper.P("@SnID", snIDs[k]), SqlHelper.P("@No", "L13" + id + k), SqlHelper.P("@Name", "Supplier L13" + id + k),
+                        SqlHelper.P("@Email", k < 10 ? (object)(k + supplierMail) : DBNull.Value));
+                    SqlHelper.ExecuteNonQuery("INSERT INTO S_QualityEvaluate (SnID, SupplierID, EYear, EMonth, TotalScore) VALUES (@SnID, @No, @Y, @M, 50)",
+                        SqlHelper.P("@SnID", snIDs[k]), SqlHelper.P("@No", "L13" + id + k), SqlHelper.P("@Y", Year), SqlHelper.P("@M", k < 10 ? 4 : 6));
+                }
 
                 // The mails are sent in a fresh application domain: once this process has used
                 // System.Web (HttpUtility in WebSession), Mono reads appSettings from the web
@@ -58,14 +64,18 @@ namespace SE.Tests
                 Assert.Contains("Supplier Quality Evaluation Notice", SiteFixture.WaitForMail(notice + "@se.local"));
                 string mail = SiteFixture.WaitForMail(report + "@se.local");
                 Assert.Contains("Supplier Quality Evaluation Report", mail);
-                Assert.Contains("<td>Supplier L13" + id + "</td>", mail);
+                Assert.Contains("<td>Supplier L13" + id + "9</td>", mail);
                 Assert.Contains("C-Supplier Quantity.xls", mail);
                 Assert.Contains("C-Supplier historic performance.xls", mail);
                 // First alert month of the year, none the month before: the tier "below the alert score".
-                Assert.Contains("Your quality score of last month was below the alert score", SiteFixture.WaitForMail(supplierMail));
+                Assert.Contains("Your quality score of last month was below the alert score", SiteFixture.WaitForMail("9" + supplierMail));
                 var state = new EvaluationBLL().GetStateInfoByYM(Year, 4)[0];
                 Assert.True(state.notice && state.report && state.alert);
-                Assert.Equal(3, new NoticeEmailBLL().GetEmailMessages(Year, 4).Select("Message LIKE '%发送成功%'").Length);
+                Assert.Equal(12, new NoticeEmailBLL().GetEmailMessages(Year, 4).Select("Message LIKE '%发送成功%'").Length);
+
+                // The supplier without an address: the mail service's own refusal is logged, and it stays unalerted.
+                Assert.Contains("Supplier L13" + id + "10-", (string)new NoticeEmailBLL().GetEmailMessages(Year, 6).Select("Message LIKE '%there have not enough data%'").Single()["Message"]);
+                Assert.False(new EvaluationBLL().GetHadAlert(snIDs[10], Year, 6));
 
                 // The month without evaluations sends no report.
                 Assert.False(new EvaluationBLL().GetStateByYMS(Year, 5, MonthStates.Report));
@@ -79,7 +89,7 @@ namespace SE.Tests
                         SqlHelper.P("@List", row["EmailList"]), SqlHelper.P("@ID", row["ID"]));
                 }
                 SqlHelper.ExecuteNonQuery("DELETE FROM UserInfo WHERE UserID IN (@N, @R)", SqlHelper.P("@N", notice), SqlHelper.P("@R", report));
-                SqlHelper.ExecuteNonQuery("DELETE FROM S_SupplierInfo WHERE SnID = @SnID", SqlHelper.P("@SnID", snID));
+                SqlHelper.ExecuteNonQuery("DELETE FROM S_SupplierInfo WHERE SupplierID LIKE @No", SqlHelper.P("@No", "L13" + id + "%"));
             }
         }
 
@@ -154,7 +164,7 @@ namespace SE.Tests
             return new W.TableRow(cells.Select(c => new W.TableCell(new W.Paragraph(new W.Run(new W.Text(c))))));
         }
 
-        /// <summary>Runs in the fresh domain: notice, report and alert mail of month 4, report of month 5.</summary>
+        /// <summary>Runs in the fresh domain: notice, report and alert mail of month 4, report of month 5, alert mail of month 6.</summary>
         private static void SendMails()
         {
             DataAccess.DBConfig.ConnectionString = SiteFixture.ConnectionString;
@@ -169,6 +179,7 @@ namespace SE.Tests
             auto.sendReportEmail(Year, 4);
             auto.sendAlertEmail(Year, 4);
             auto.sendReportEmail(Year, 5);
+            auto.sendAlertEmail(Year, 6);
         }
 
         /// <summary>The full form name (or __doPostBack target) of the control whose ID is id.</summary>

@@ -7,24 +7,26 @@ using Xunit;
 namespace SE.Tests
 {
     /// <summary>
-    /// Starts the site with its stand-ins the way the README's start command does (run.sh), unless it is running
-    /// already, and points the data layers of this test process at the same database.
+    /// Starts the site with its stand-ins the way the README's start command does (run.sh), on a database and mail
+    /// folder of its own (run/tests, new each time, not the user's run/), and points the data layers of this test process at it.
     /// </summary>
     public class SiteFixture : IDisposable
     {
         public const string BaseUrl = "http://127.0.0.1:8080/";
         public const string ConnectionString = "Data Source=127.0.0.1,14330;Initial Catalog=SEDB;User ID=sa;Password=sa;Encrypt=False";
         public static readonly string Root = FindRoot();
-        public static string MailFolder { get { return Path.Combine(Root, "run", "mail"); } }
-        private readonly bool started;
+        public static readonly string RunFolder = Path.Combine(Root, "run", "tests");
+        public static string MailFolder { get { return Path.Combine(RunFolder, "mail"); } }
 
         public SiteFixture()
         {
-            if (!PortOpen(8080))
+            Run("run.sh stop");
+            Directory.Delete(RunFolder, true);
+            if (PortOpen(8080))
             {
-                Run("run.sh --no-build");
-                started = true;
+                throw new InvalidOperationException("The site is running: stop it (bash run.sh stop), the tests start it on their own data.");
             }
+            Run("run.sh --no-build");
             DataAccess.DBConfig.ConnectionString = ConnectionString;
             BusinessLogic.CommonClass.DBConfig.ConnectionString = ConnectionString;
             BusinessLogic.CommonClass.DBConfig.ProviderName = "System.Data.SqlClient";
@@ -32,10 +34,7 @@ namespace SE.Tests
 
         public void Dispose()
         {
-            if (started)
-            {
-                Run("run.sh stop");
-            }
+            Run("run.sh stop");
         }
 
         /// <summary>The first message the mail server received that contains text, waiting for it a while; null if none came.</summary>
@@ -55,7 +54,9 @@ namespace SE.Tests
 
         private static void Run(string args)
         {
-            var p = Process.Start(new ProcessStartInfo("bash", args) { WorkingDirectory = Root, UseShellExecute = false });
+            var info = new ProcessStartInfo("bash", args) { WorkingDirectory = Root, UseShellExecute = false };
+            info.EnvironmentVariables["SE_RUN"] = RunFolder;
+            var p = Process.Start(info);
             p.WaitForExit();
             if (p.ExitCode != 0)
             {
