@@ -11,7 +11,11 @@ mkdir -p "$run/mail/tmp" "$run/mail/new" "$run/mail/cur" "$run/nginx"
 
 stop() {
   for p in nginx fastcgi smtp sql; do
-    if [ -f "$run/$p.pid" ]; then kill "$(cat "$run/$p.pid")" 2>/dev/null || true; rm -f "$run/$p.pid"; fi
+    if [ -f "$run/$p.pid" ]; then
+      pid=$(cat "$run/$p.pid"); kill "$pid" 2>/dev/null || true; rm -f "$run/$p.pid"
+      # the ports are free only once the server has ended
+      for _ in $(seq 1 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+    fi
   done
 }
 if [ "${1:-}" = "stop" ]; then stop; exit 0; fi
