@@ -50,6 +50,8 @@ http {
   client_max_body_size 50m;
   server {
     listen 127.0.0.1:8080;
+    # Mono's FastCGI server sends text/html without the charset that Web.config's globalization asks for.
+    charset utf-8;
     root $root/src;
     location / {
       fastcgi_pass 127.0.0.1:9001;

@@ -74,9 +74,9 @@
                     <asp:Label ID="lblbigger" runat="server" ForeColor="Red" Style="display: none"
                         Text="The max score must not be below the min score." />
                     <asp:RangeValidator ID="RangeValidator1" runat="server" ControlToValidate="txtminscore" Type="Integer"
-                        MinimumValue="0" MaximumValue="100" Display="None" ErrorMessage="Enter a score from 0 to 100." />
+                        MinimumValue="0" MaximumValue="100" Display="Dynamic" ErrorMessage="Enter a score from 0 to 100." />
                     <asp:RangeValidator ID="RangeValidator2" runat="server" ControlToValidate="txtmaxscore" Type="Integer"
-                        MinimumValue="0" MaximumValue="100" Display="None" ErrorMessage="Enter a score from 0 to 100." />
+                        MinimumValue="0" MaximumValue="100" Display="Dynamic" ErrorMessage="Enter a score from 0 to 100." />
                     <cc1:ValidatorCalloutExtender ID="ValidatorCalloutExtender1" runat="server" TargetControlID="RangeValidator1" />
                     <cc1:ValidatorCalloutExtender ID="ValidatorCalloutExtender2" runat="server" TargetControlID="RangeValidator2" />
                 </asp:View>

@@ -21,7 +21,7 @@
                 <asp:ImageButton ID="imgSearch" runat="server" AlternateText="Search" ImageUrl="~/Images/search.gif"
                     OnClick="imgSearch_Click" />
                 <asp:RegularExpressionValidator ID="revCompanyName" runat="server" ControlToValidate="txtSearch"
-                    ValidationExpression="[^'<>%]*" ErrorMessage="Invalid characters in the name" Display="None" />
+                    ValidationExpression="[^'<>%]*" ErrorMessage="Invalid characters in the name" Display="Dynamic" />
             </td>
         </tr>
     </table>
