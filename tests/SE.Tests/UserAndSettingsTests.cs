@@ -173,9 +173,13 @@ namespace SE.Tests
         public void UploadedMethodDocumentIsServed()
         {
             string file = Path.Combine(SiteFixture.Root, "src", "UploadFiles", "Supplier quality evaluation method.doc");
-            byte[] old = File.Exists(file) ? File.ReadAllBytes(file) : null, doc = Encoding.UTF8.GetBytes("doc " + Pages.NewId());
+            byte[] old = File.Exists(file) ? File.ReadAllBytes(file) : null, doc = new byte[4194304];
+            Encoding.UTF8.GetBytes("doc " + Pages.NewId()).CopyTo(doc, 0);
             var s = WebSession.SignIn("admin");
             s.Get("ParaSetting/UpLoadFiles.aspx");
+            // The page's own limit of 4 MB: a byte more gets its message, not the request limit's error page.
+            s.Submit("ImportE", null, null, "", new Dictionary<string, byte[]> { { "fuEnglish|method.doc", new byte[4194305] } });
+            Assert.Contains("上传文件不可大于4M，请重新上传！", s.Html);
             s.Submit("ImportE", null, null, "", new Dictionary<string, byte[]> { { "fuEnglish|method.doc", doc } });
             Assert.Contains("上传成功！", s.Html);
             Assert.Equal(doc, s.GetBytes("../UploadFiles/Supplier%20quality%20evaluation%20method.doc"));
@@ -189,7 +193,8 @@ namespace SE.Tests
             string file = Path.Combine(SiteFixture.Root, "src", "SEMethod", "EvaMethod.txt"), text = "<p>Method <b>" + Pages.NewId() + "</b></p>";
             string old = File.Exists(file) ? File.ReadAllText(file) : null;
             var s = WebSession.SignIn("admin");
-            s.Get("SEMethod/EditEvaMethod.aspx?state=edit");
+            s.Get("Default.aspx");
+            s.Get(Regex.Match(s.Html, "href=\"([^\"]*EditEvaMethod.aspx\\?state=edit)\"").Groups[1].Value);
             s.Submit("btnSubmit", Pages.Fields("FreeTextBox1", text));
             Assert.Contains(text, s.Html);
             s.Get("SEMethod/EditEvaMethod.aspx");
