@@ -52,7 +52,7 @@
     <asp:Label ID="lblFunction" runat="server" Text="E-mail" Font-Bold="true"></asp:Label>
     <asp:UpdatePanel ID="UpdatePanel1" runat="server">
         <ContentTemplate>
-            <asp:FormView ID="FormView1" runat="server" DataSourceID="DataTableSource1" DataKeyNames="ID">
+            <asp:FormView ID="FormView1" runat="server" DataSourceID="DataTableSource1">
                 <ItemTemplate>
                     <table>
                         <tr><td>Month:</td><td><%# Eval("EYear") %>-<%# Eval("EMonth") %></td></tr>

@@ -186,8 +186,9 @@ namespace BusinessLogic.ReportCenter
         #region 汇总
         /// <summary>
         /// Per supplier evaluated from YearF/MonthF to YearT/MonthT (both included): the averages
-        /// of its monthly scores. Count is the number of months in the range as the caller counts
-        /// it; a range with Count below 1 (to before from) gives an empty list.
+        /// of its monthly scores over the Count months of the range as the caller counts them, a
+        /// month without an evaluation adding nothing to the sum (evaluated once at 28 in six
+        /// months gives 4.67); a range with Count below 1 (to before from) gives an empty list.
         /// </summary>
         public List<QualityEvaluateData> TGetSummationData(string SupplierID, int YearF, int MonthF, int YearT, int MonthT, int Count, Guid SGroupID)
         {
@@ -221,7 +222,7 @@ namespace BusinessLogic.ReportCenter
             int alertScore = AlertScore();
             foreach (DataRow row in dal.GetSummation(supplierID, groupID, yearF * 100 + monthF, yearT * 100 + monthT, alertScore).Rows)
             {
-                if (failOnly && !(Convert.ToDouble(row["TotalScore"]) < alertScore))
+                if (failOnly && !(Convert.ToDouble(row["TotalScore"]) / count < alertScore))
                 {
                     continue;
                 }
@@ -232,20 +233,20 @@ namespace BusinessLogic.ReportCenter
                     CompanyName = row["CompanyName"].ToString(),
                     Months = Convert.ToInt32(row["Months"]),
                     Alerts = Convert.ToInt32(row["Alerts"]),
-                    BatchScore = Average(row["BatchScore"]),
-                    PPMScore = Average(row["PPMScore"]),
-                    SampleScore = Average(row["SampleScore"]),
-                    FreezeScore = Average(row["FreezeScore"]),
-                    StoppedScore = Average(row["StoppedScore"]),
-                    TotalScore = Average(row["TotalScore"])
+                    BatchScore = Average(row["BatchScore"], count),
+                    PPMScore = Average(row["PPMScore"], count),
+                    SampleScore = Average(row["SampleScore"], count),
+                    FreezeScore = Average(row["FreezeScore"], count),
+                    StoppedScore = Average(row["StoppedScore"], count),
+                    TotalScore = Average(row["TotalScore"], count)
                 });
             }
             return list;
         }
 
-        private static decimal Average(object value)
+        private static decimal Average(object sum, int count)
         {
-            return Math.Round(Convert.ToDecimal(value), 2);
+            return Math.Round(Convert.ToDecimal(sum) / count, 2);
         }
         #endregion
 

@@ -115,7 +115,7 @@ namespace DataAccess.ReportCenter
         #region 汇总
         /// <summary>
         /// One row per supplier evaluated in [fromYM, toYM]: SnID, SupplierID, CompanyName,
-        /// Months (months evaluated), Alerts (alert months) and the averages (float) of
+        /// Months (months evaluated), Alerts (alert months) and the sums (float) of
         /// BatchScore, PPMScore, SampleScore, FreezeScore, StoppedScore, TotalScore.
         /// </summary>
         public DataTable GetSummation(string supplierID, Guid groupID, int fromYM, int toYM, int alertScore)
@@ -124,9 +124,9 @@ namespace DataAccess.ReportCenter
             ps.Add(SqlHelper.P("@AlertScore", alertScore));
             string sql = "SELECT q.SnID, q.SupplierID, MAX(ISNULL(s.CompanyName, '')) AS CompanyName, COUNT(*) AS Months,"
                 + " SUM(" + AlertMonth + ") AS Alerts,"
-                + " AVG(CAST(q.BatchScore AS FLOAT)) AS BatchScore, AVG(CAST(q.PPMScore AS FLOAT)) AS PPMScore,"
-                + " AVG(CAST(q.SampleScore AS FLOAT)) AS SampleScore, AVG(CAST(q.FreezeScore AS FLOAT)) AS FreezeScore,"
-                + " AVG(CAST(q.StoppedScore AS FLOAT)) AS StoppedScore, AVG(CAST(q.TotalScore AS FLOAT)) AS TotalScore"
+                + " SUM(CAST(q.BatchScore AS FLOAT)) AS BatchScore, SUM(CAST(q.PPMScore AS FLOAT)) AS PPMScore,"
+                + " SUM(CAST(q.SampleScore AS FLOAT)) AS SampleScore, SUM(CAST(q.FreezeScore AS FLOAT)) AS FreezeScore,"
+                + " SUM(CAST(q.StoppedScore AS FLOAT)) AS StoppedScore, SUM(CAST(q.TotalScore AS FLOAT)) AS TotalScore"
                 + From + InRange + Filter(ps, supplierID, groupID)
                 + " GROUP BY q.SnID, q.SupplierID ORDER BY q.SupplierID";
             return SqlHelper.FillTable(sql, ps.ToArray());

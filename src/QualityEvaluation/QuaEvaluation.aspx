@@ -40,6 +40,8 @@
             var ids = ['txtBanchesScore', 'txtPPMScore', 'txtSampleScore', 'txtFreezeScore', 'txtStoppedScore'], total = 0;
             for (var i = 0; i < ids.length; i++) { total += parseInt(qe(ids[i]).value) || 0; }
             qe('txtTotalScore').value = total;
+            // "Load 0-Hour Defect" takes the 0-hour score off a given total: the box holds the number counted.
+            qe('txtPPMScore').value = parseInt(qe('txtPPMScore').value) || 0;
         }
         // The import replaces the imported defect items of a month that has some.
         function qeConfirmImport() {

@@ -99,6 +99,7 @@ namespace SE.Tests
             string message = "L13 log " + Guid.NewGuid().ToString("N");
             int year = DateTime.Now.Year - 10;
             new NoticeEmailBLL().AddEmailMessage(year, 7, SendEmailType.发邮件给采购员, message);
+            new NoticeEmailBLL().AddEmailMessage(year + 1, 7, SendEmailType.发邮件给采购员, message + " next year");
             foreach (string page in new[] { "SendEmailView.aspx", "SendEmailReport.aspx" })
             {
                 var s = WebSession.SignIn();
@@ -112,6 +113,10 @@ namespace SE.Tests
                 string detail = Regex.Match(s.Html, "id=\"[^\"]*FormView1\".*?</table>", RegexOptions.Singleline).Value;
                 Assert.Contains(message, detail);
                 Assert.Contains("Report", detail);
+                // A month with mail of another year, with that entry still selected: the list shows, no error page.
+                s.Submit(null, new Dictionary<string, string> { { "ddlYear", (year + 1).ToString() } }, Name(s, "ddlYear"));
+                s.Submit(null, new Dictionary<string, string> { { "ddlMonth", "7" } }, Name(s, "ddlMonth"));
+                Assert.Contains(message + " next year", s.Html);
             }
         }
 

@@ -117,10 +117,11 @@ namespace SE.Tests
             Assert.Equal(3, Rows(s, "gvqualityresult").Count(r => r.Contains(a.Name)));
 
             s.Submit(null, Fields("rb1", "2"), Names(s, "rb1")[0] + "$2");
-            s.Submit(null, Search("ddlFromYear", Year.ToString(), "ddlFromMonth", "4", "ddlToYear", Year.ToString(), "ddlToMonth", "5", "ddlsupname", a.No));
+            // Four months, three evaluated: the averages are over the four.
+            s.Submit(null, Search("ddlFromYear", Year.ToString(), "ddlFromMonth", "3", "ddlToYear", Year.ToString(), "ddlToMonth", "6", "ddlsupname", a.No));
             string row = Rows(s, "GvSummation").Single();
-            Assert.Contains("<td>" + a.Name + "</td><td>2</td><td>1</td>", row);
-            Assert.Contains("<td style=\"color:Red;\">" + (Low + High) / 2 + "</td>", row);
+            Assert.Contains("<td>" + a.Name + "</td><td>3</td><td>2</td>", row);
+            Assert.Contains("<td style=\"color:Red;\">" + (Low + High + Low) / 4 + "</td>", row);
         }
 
         [Fact]
