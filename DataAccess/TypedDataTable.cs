@@ -91,26 +91,6 @@ namespace DataAccess
             return Convert.ToInt32(GetValue(column));
         }
 
-        protected decimal GetDecimal(string column)
-        {
-            return Convert.ToDecimal(GetValue(column));
-        }
-
-        protected double GetDouble(string column)
-        {
-            return Convert.ToDouble(GetValue(column));
-        }
-
-        protected bool GetBool(string column)
-        {
-            return Convert.ToBoolean(GetValue(column));
-        }
-
-        protected Guid GetGuid(string column)
-        {
-            return SqlHelper.ToGuid(GetValue(column));
-        }
-
         private object GetValue(string column)
         {
             object value = this[column];

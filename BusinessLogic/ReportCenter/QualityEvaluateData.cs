@@ -1,5 +1,3 @@
-using System;
-
 namespace BusinessLogic.ReportCenter
 {
     /// <summary>
@@ -9,7 +7,6 @@ namespace BusinessLogic.ReportCenter
     public class QualityEvaluateData
     {
         #region 属性
-        public Guid SnID { get; set; }
         /// <summary>The supplier number.</summary>
         public string SupplierID { get; set; }
         public string CompanyName { get; set; }

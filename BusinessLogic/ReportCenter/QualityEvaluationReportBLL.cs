@@ -228,7 +228,6 @@ namespace BusinessLogic.ReportCenter
                 }
                 list.Add(new QualityEvaluateData
                 {
-                    SnID = DataAccess.SqlHelper.ToGuid(row["SnID"]),
                     SupplierID = row["SupplierID"].ToString(),
                     CompanyName = row["CompanyName"].ToString(),
                     Months = Convert.ToInt32(row["Months"]),

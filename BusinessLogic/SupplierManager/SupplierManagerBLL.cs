@@ -13,8 +13,6 @@ namespace BusinessLogic.SupplierManager
     /// </summary>
     public class ClassSupplier
     {
-        /// <summary>Key (S_SupplierInfo.SnID).</summary>
-        public Guid SnID { get; set; }
         public string SupplierNO { get; set; }
         public string SupplierName { get; set; }
         public string Email { get; set; }
@@ -42,7 +40,6 @@ namespace BusinessLogic.SupplierManager
             DataRow row = table.Rows[0];
             return new ClassSupplier
             {
-                SnID = SqlHelper.ToGuid(row["SnID"]),
                 SupplierNO = Text(row["SupplierID"]),
                 SupplierName = Text(row["CompanyName"]),
                 Email = row["Email"].ToString(),

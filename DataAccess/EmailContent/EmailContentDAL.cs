@@ -27,9 +27,6 @@ namespace DataAccess.EmailContent
             DataRow row = table.Rows[0];
             return new S_EmailContent
             {
-                ID = Convert.ToInt32(row["ID"]),
-                EmailType = Convert.ToInt32(row["EmailType"]),
-                Frequency = Convert.ToInt32(row["Frequency"]),
                 Subject = row["Subject"].ToString(),
                 ContentUp = row["ContentUp"] == DBNull.Value ? "" : row["ContentUp"].ToString(),
                 ContentMiddle = row["ContentMiddle"] == DBNull.Value ? "" : row["ContentMiddle"].ToString(),

@@ -1,4 +1,3 @@
-using System.Data;
 using static DataAccess.SqlHelper;
 
 namespace DataAccess.EvaluationConfig
@@ -18,14 +17,6 @@ namespace DataAccess.EvaluationConfig
                 "SELECT Score FROM S_EvaluationConfig WHERE EvaluationItem = @EvaluationItem AND MinValue <= @Value AND MaxValue >= @Value ORDER BY ID",
                 P("@EvaluationItem", evaluationItem), P("@Value", value));
             return score == null ? (int?)null : System.Convert.ToInt32(score);
-        }
-
-        /// <summary>
-        /// The ranges of all items, ordered by item and lower bound.
-        /// </summary>
-        public DataTable GetAll()
-        {
-            return FillTable("SELECT ID, EvaluationItem, MinValue, MaxValue, Score FROM S_EvaluationConfig ORDER BY EvaluationItem, MinValue");
         }
     }
 }

@@ -205,22 +205,7 @@ namespace DataAccess.QualityEvaluation
             List<S_QualityEvaluate> list = new List<S_QualityEvaluate>();
             foreach (DataRow row in table.Rows)
             {
-                list.Add(new S_QualityEvaluate
-                {
-                    ID = Convert.ToInt32(row["ID"]),
-                    SnID = ToGuid(row["SnID"]),
-                    SupplierID = row["SupplierID"].ToString(),
-                    EYear = Convert.ToInt32(row["EYear"]),
-                    EMonth = Convert.ToInt32(row["EMonth"]),
-                    BatchScore = Convert.ToInt32(row["BatchScore"]),
-                    PPMScore = Convert.ToInt32(row["PPMScore"]),
-                    SampleScore = Convert.ToInt32(row["SampleScore"]),
-                    FreezeScore = Convert.ToInt32(row["FreezeScore"]),
-                    StoppedScore = Convert.ToInt32(row["StoppedScore"]),
-                    TotalScore = Convert.ToInt32(row["TotalScore"]),
-                    Flaw = Convert.ToBoolean(row["Flaw"]),
-                    IsAlerted = Convert.ToBoolean(row["IsAlerted"])
-                });
+                list.Add(new S_QualityEvaluate { SnID = ToGuid(row["SnID"]) });
             }
             return list;
         }

@@ -5,11 +5,6 @@ namespace DataAccess.SEDBEntity
     /// </summary>
     public class S_EmailContent
     {
-        public int ID { get; set; }
-        /// <summary>1 notice, 2 report, 3 alert.</summary>
-        public int EmailType { get; set; }
-        /// <summary>Alert tier; 0 for notice and report.</summary>
-        public int Frequency { get; set; }
         public string Subject { get; set; }
         public string ContentUp { get; set; }
         public string ContentMiddle { get; set; }

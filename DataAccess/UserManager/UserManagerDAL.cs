@@ -8,13 +8,6 @@ namespace DataAccess.UserManager
     /// </summary>
     public class UserManagerDAL : DataSet
     {
-        public UserManagerDAL()
-        {
-            DataSetName = "UserManagerDAL";
-            Tables.Add(new UserInfoDataTable());
-            Tables.Add(new GroupDataTable());
-        }
-
         #region UserInfo
         /// <summary>
         /// Users (UserInfo, without the password).
@@ -43,19 +36,8 @@ namespace DataAccess.UserManager
         public class UserInfoRow : TypedDataRow
         {
             internal UserInfoRow(DataRowBuilder builder) : base(builder) { }
-            public string UserID { get { return GetString("UserID"); } }
             public string UserName { get { return GetString("UserName"); } }
             public string Email { get { return GetString("Email"); } }
-            public string Tel { get { return GetString("Tel"); } }
-            public bool IsDeptIDNull() { return IsNull("DeptID"); }
-            public int DeptID { get { return GetInt("DeptID"); } }
-            public bool IsJobTitleIDNull() { return IsNull("JobTitleID"); }
-            public int JobTitleID { get { return GetInt("JobTitleID"); } }
-            public bool IsGroupIDNull() { return IsNull("GroupID"); }
-            public int GroupID { get { return GetInt("GroupID"); } }
-            /// <summary>1 administrator, 2 user.</summary>
-            public int UserType { get { return GetInt("UserType"); } }
-            public string Remark { get { return GetString("Remark"); } }
         }
         #endregion
 

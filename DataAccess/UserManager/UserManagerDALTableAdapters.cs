@@ -22,14 +22,6 @@ namespace UserManagerDALTableAdapters
         }
 
         /// <summary>
-        /// All users, ordered by user ID.
-        /// </summary>
-        public UserManagerDAL.UserInfoDataTable GetData()
-        {
-            return Fill(new UserManagerDAL.UserInfoDataTable(), "SELECT " + Columns + " FROM UserInfo ORDER BY UserID");
-        }
-
-        /// <summary>
         /// 1 when the user exists with this (encrypted) password, else 0.
         /// </summary>
         public int CountByPassword(string userID, string password)

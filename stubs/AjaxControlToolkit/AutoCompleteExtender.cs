@@ -13,10 +13,5 @@ namespace AjaxControlToolkit
         public int CompletionSetCount { get; set; }
         public int CompletionInterval { get; set; }
         public bool EnableCaching { get; set; }
-        public bool FirstRowSelected { get; set; }
-        public string DelimiterCharacters { get; set; }
-        public string CompletionListCssClass { get; set; }
-        public string CompletionListItemCssClass { get; set; }
-        public string CompletionListHighlightedItemCssClass { get; set; }
     }
 }

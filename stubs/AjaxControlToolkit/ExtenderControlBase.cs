@@ -15,16 +15,6 @@ namespace AjaxControlToolkit
         public string TargetControlID { get; set; }
 
         /// <summary>
-        /// Client behaviour ID (kept only).
-        /// </summary>
-        public string BehaviorID { get; set; }
-
-        /// <summary>
-        /// Whether the extender is on (kept only).
-        /// </summary>
-        public bool Enabled { get; set; } = true;
-
-        /// <summary>
         /// The stand-in adds no client script and no markup.
         /// </summary>
         protected override void Render(HtmlTextWriter writer)

@@ -139,7 +139,7 @@ namespace CrystalDecisions.CrystalReports.Engine
                 Section section;
                 if (!_sections.TryGetValue(index, out section))
                 {
-                    section = new Section("Section" + (index + 1));
+                    section = new Section();
                     _sections.Add(index, section);
                 }
                 return section;
@@ -152,12 +152,9 @@ namespace CrystalDecisions.CrystalReports.Engine
     /// </summary>
     public class Section
     {
-        internal Section(string name)
+        internal Section()
         {
-            Name = name;
         }
-
-        public string Name { get; private set; }
     }
 
     /// <summary>

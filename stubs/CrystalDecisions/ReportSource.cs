@@ -1,25 +1,15 @@
 // Stand-in for Crystal Reports: the CrystalDecisions.ReportSource types the cached report classes
 // implement and use.
 using System;
-using CrystalDecisions.CrystalReports.Engine;
 
 namespace CrystalDecisions.ReportSource
 {
     /// <summary>
-    /// A report the viewer can cache: the viewer renders the ReportDocument that CreateReport
-    /// gives.
+    /// A report the viewer can cache; SE's cached report classes implement it, and nothing calls
+    /// its members.
     /// </summary>
     public interface ICachedReport
     {
-        bool IsCacheable { get; set; }
-
-        bool ShareDBLogonInfo { get; set; }
-
-        TimeSpan CacheTimeOut { get; set; }
-
-        ReportDocument CreateReport();
-
-        string GetCustomizedCacheKey(RequestContext request);
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for FreeTextBoxControls.FreeTextBox (the FreeTextBox HTML editor): a multi-line text box
-// whose Text (the HTML source) posts back; the editor's toolbar settings are accepted and ignored.
+// whose Text (the HTML source) posts back.
 using System.Web.UI.WebControls;
 
 namespace FreeTextBoxControls
@@ -15,15 +15,5 @@ namespace FreeTextBoxControls
             TextMode = TextBoxMode.MultiLine;
             Rows = 15;
         }
-
-        /// <summary>
-        /// Toolbar layout of the real editor (kept only).
-        /// </summary>
-        public string ToolbarLayout { get; set; }
-
-        /// <summary>
-        /// Folder of the real editor's support files (kept only).
-        /// </summary>
-        public string SupportFolder { get; set; }
     }
 }

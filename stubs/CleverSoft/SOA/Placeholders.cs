@@ -1,12 +1,6 @@
 // Stand-in for the maker's SOA library: namespaces SE's code imports but takes no type from. Each
 // holds one internal placeholder class so that its using directive resolves.
 
-namespace CleverSoft.SOA.Infrastructure
-{
-    /// <summary>Placeholder: makes "using CleverSoft.SOA.Infrastructure;" resolve.</summary>
-    internal static class InfrastructurePlaceholder { }
-}
-
 namespace CleverSoft.SOA.Infrastructure.Basic
 {
     /// <summary>Placeholder: makes "using CleverSoft.SOA.Infrastructure.Basic;" resolve.</summary>
