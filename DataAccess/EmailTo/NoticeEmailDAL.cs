@@ -102,7 +102,7 @@ namespace DataAccess.EmailTo
 
         #region S_QualityEvaluate
         /// <summary>
-        /// Monthly evaluations (S_QualityEvaluate), scores only: AutoSendEmail makes one and reads nothing from it.
+        /// Monthly evaluations (S_QualityEvaluate): AutoSendEmail makes one and reads nothing from it.
         /// </summary>
         public class S_QualityEvaluateDataTable : DataTable
         {
