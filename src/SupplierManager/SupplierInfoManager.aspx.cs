@@ -131,8 +131,12 @@ namespace SE.SupplierManager
         }
         protected void imgDelete_Click(object sender, ImageClickEventArgs e)
         {
-            // Deleting goes by the selected grid row. Afterwards the selection is cleared and both
-            // views are rebound.
+            // Deleting goes by the selected grid row; with none selected the click throws CSCW0017
+            // and nothing is deleted. Afterwards the selection is cleared and both views are rebound.
+            if (gvSupplierInfo.SelectedValue == null)
+            {
+                throw new Exception(Resources.SEResource.CSCW0017);
+            }
             gvSupplierInfo.DeleteRow(gvSupplierInfo.SelectedIndex);          
             this.lblDelMessage.Text = Resources.SEResource.CSCW0008;
             this.lblDelMessage.Visible = true;

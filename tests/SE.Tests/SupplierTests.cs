@@ -58,6 +58,11 @@ namespace SE.Tests
             Search(s, name);
             Assert.DoesNotContain(">" + name, s.Html);
             Assert.Contains("No supplier.", s.Html);
+
+            // Delete with no supplier selected (the search cleared it): the page throws CSCW0017 and the error page shows it.
+            Click(s, "imgDelete");
+            Assert.EndsWith("/ErrorMessage.aspx", s.Url.AbsolutePath);
+            Assert.Contains("Monthly Score File is required", s.Html);
         }
 
         [Fact]
