@@ -36,10 +36,12 @@ namespace SE.ParaSetting
                 else
                 {
                     // Only the first row is read. TargetPPM is formatted to nine decimals and then
-                    // stripped of trailing zeros, so 0.5 becomes "0.500000000" and then "0.5". The
-                    // conversion uses the current culture.
+                    // stripped of trailing zeros and a bare decimal separator, so 0.5 becomes
+                    // "0.500000000" and then "0.5", and 100 becomes "100". The conversion uses the
+                    // current culture.
                     double d = Convert.ToDouble(dt.Rows[0]["TargetPPM"].ToString());
-                    this.Txt1.Text = d.ToString("0.000000000").TrimEnd(new char[] { '0' });
+                    this.Txt1.Text = d.ToString("0.000000000").TrimEnd(new char[] { '0' })
+                        .TrimEnd(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator.ToCharArray());
                     this.Txt2.Text = dt.Rows[0]["EBeginDate"].ToString();
                     this.Txt4.Text = dt.Rows[0]["AlertDate"].ToString();
                    this.txtscroe.Text = dt.Rows[0]["alertscore"].ToString();
