@@ -155,7 +155,7 @@ namespace SE.UserManager
             {
                 DropDownList ddlDept = (DropDownList)fvUser.FindControl("ddlDept");
                 ddlDept.Items.Clear();
-                ddlDept.Items.Add(new ListItem("Please select", null));
+                ddlDept.Items.Add(new ListItem("Please select", ""));
                 ddlDept.DataBind();
             }
         }
@@ -166,7 +166,7 @@ namespace SE.UserManager
             {
                 DropDownList ddlJobTitle = (DropDownList)fvUser.FindControl("ddlJobTitle");
                 ddlJobTitle.Items.Clear();
-                ddlJobTitle.Items.Add(new ListItem("Please select", null));
+                ddlJobTitle.Items.Add(new ListItem("Please select", ""));
                 ddlJobTitle.DataBind();
             }
         }
