@@ -46,6 +46,11 @@ namespace SE.UserManager
 
         protected void btnUpdateEmail_Click(object sender, EventArgs e)
         {
+            //服务器端也检查验证控件（不执行脚本的客户端照原样提交）
+            if (!Page.IsValid)
+            {
+                return;
+            }
             UserInfoManagerBLL bllMember = new UserInfoManagerBLL();
             bllMember.ChangeEmail(txtNewEmail.Text, Session["UserID"].ToString());
             //邮箱修改成功！

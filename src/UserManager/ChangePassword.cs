@@ -48,6 +48,11 @@ namespace SE.UserManager
 
         protected void btnChangePwd_Click(object sender, EventArgs e)
         {
+            //服务器端也检查验证控件（不执行脚本的客户端照原样提交）
+            if (!Page.IsValid)
+            {
+                return;
+            }
             UserInfoManagerBLL userManagerBll = new UserInfoManagerBLL();
             string userId = Session["UserID"].ToString();
             //从Session中提取用户名，检查用户输入的旧密码是否正确
