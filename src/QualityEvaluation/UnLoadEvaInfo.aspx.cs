@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -37,11 +38,13 @@ namespace SE.QualityEvaluation
             {
                 // ZD is "id;company;year;month"; fewer than four parts throws, and a missing ZD
                 // throws as well.
+                // The labels render their text as is, so each part is HTML-encoded; ordinary id, year
+                // and month values encode to themselves, so the stored file name stays the same.
                 string[] ValueZD = Request.QueryString["ZD"].ToString().Trim().Split(';');
-                lblSnID.Text = ValueZD[0].ToString().Trim();
-                lblCompanyName.Text = ValueZD[1].ToString().Trim();
-                lblYear.Text = ValueZD[2].ToString().Trim();
-                lblMonth.Text = ValueZD[3].ToString().Trim();
+                lblSnID.Text = HttpUtility.HtmlEncode(ValueZD[0].ToString().Trim());
+                lblCompanyName.Text = HttpUtility.HtmlEncode(ValueZD[1].ToString().Trim());
+                lblYear.Text = HttpUtility.HtmlEncode(ValueZD[2].ToString().Trim());
+                lblMonth.Text = HttpUtility.HtmlEncode(ValueZD[3].ToString().Trim());
             }
             lblMessage.Visible = false;
         }

@@ -149,7 +149,8 @@ namespace SE.Tests
         {
             var sup = NewSupplier();
             var s = WebSession.SignIn();
-            s.Get("QualityEvaluation/UnLoadEvaInfo.aspx?ZD=" + Uri.EscapeDataString(sup.Item1 + ";" + sup.Item3 + ";" + Year + ";10"));
+            s.Get("QualityEvaluation/UnLoadEvaInfo.aspx?ZD=" + Uri.EscapeDataString(sup.Item1 + ";" + sup.Item3 + " & Sons;" + Year + ";10"));
+            Assert.Contains(sup.Item3 + " &amp; Sons", s.Html);
             s.Submit("BtnImport", new Dictionary<string, string> { { "ddlQualityStype", "Block Rate" } },
                 null, "", new Dictionary<string, byte[]> { { "fuBrower|Report.TXT", Encoding.UTF8.GetBytes("block rate notes") } });
             Assert.Contains("上传成功", s.Html);
