@@ -123,10 +123,6 @@
                             <asp:Label ID="EvaluateTimeLabel" runat="server" Text='<%# Eval("EvaluateTime") %>' /></td></tr>
                     </table>
                 </ItemTemplate>
-                <EmptyDataTemplate>
-                    <%-- FormView1_DataBound reads EvaluateTimeLabel on every postback bind, also when no row is shown. --%>
-                    <asp:Label ID="EvaluateTimeLabel" runat="server" Text="2000-01-01" Visible="false" />
-                </EmptyDataTemplate>
             </asp:FormView>
             <asp:SqlDataSource ID="SqlDataSource2" runat="server" ConnectionString="<%$ ConnectionStrings:SEDBConnectionString %>"
                 SelectCommand="SELECT q.*, s.CompanyName FROM S_QualityEvaluate q INNER JOIN S_SupplierInfo s ON s.SnID = q.SnID

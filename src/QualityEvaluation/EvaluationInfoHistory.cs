@@ -173,7 +173,7 @@ namespace SE.QualityEvaluation
 
         protected void FormView1_DataBound(object sender, EventArgs e)
         {
-            if (IsPostBack)
+            if (IsPostBack && FormView1.DataItem != null)
             {
                 DateTime date = Convert.ToDateTime(((Label)FormView1.FindControl("EvaluateTimeLabel")).Text.ToString());
                 ((Label)FormView1.FindControl("EvaluateTimeLabel")).Text = date.ToString("yyyy-MM-dd");
@@ -201,9 +201,10 @@ namespace SE.QualityEvaluation
             //建立连接 
             SqlConnection sqlConnection = new SqlConnection(strConnection);
             //写T-SQL语句 
-            string strSQL = @"select SupplierID,EYear,EMonth,BatchScore,PPMScore,SampleScore,FreezeScore,StoppedScore from S_QualityEvaluate";
+            string strSQL = @"select SupplierID,EYear,EMonth,BatchScore,PPMScore,SampleScore,FreezeScore,StoppedScore from S_QualityEvaluate where SnID in (select SnID from S_SupplierInfo where GroupID=@GroupID)";
             //建立适配器对象 
             SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(strSQL, strConnection);
+            sqlDataAdapter.SelectCommand.Parameters.AddWithValue("@GroupID", ddlGroup.SelectedValue);
             DataSet ds = new DataSet();
             //填充一个DataSet 
             sqlDataAdapter.Fill(ds, "Cake");

@@ -161,14 +161,23 @@ namespace SE.Tests
         public void HistorySearchShowsDetailsAndTheGroupCakePicture()
         {
             var sup = NewSupplier();
-            SqlHelper.ExecuteNonQuery("INSERT INTO S_QualityEvaluate (SnID, SupplierID, EYear, EMonth, BatchScore, TotalScore, Evaluator, EvaluateTime)"
-                + " VALUES (@SnID, @SupplierID, @Y, 11, 20, 20, 'admin', @Time)",
-                SqlHelper.P("@SnID", sup.Item1), SqlHelper.P("@SupplierID", sup.Item2), SqlHelper.P("@Y", Year), SqlHelper.P("@Time", DateTime.Now));
+            var other = NewSupplier();
+            foreach (var e in new[] { sup, other })
+                SqlHelper.ExecuteNonQuery("INSERT INTO S_QualityEvaluate (SnID, SupplierID, EYear, EMonth, BatchScore, TotalScore, Evaluator, EvaluateTime)"
+                    + " VALUES (@SnID, @SupplierID, @Y, 11, 20, 20, 'admin', @Time)",
+                    SqlHelper.P("@SnID", e.Item1), SqlHelper.P("@SupplierID", e.Item2), SqlHelper.P("@Y", Year), SqlHelper.P("@Time", DateTime.Now));
             string group = Guid.NewGuid().ToString();
             SqlHelper.ExecuteNonQuery("INSERT INTO S_SupplierGroup (GroupID, GroupName) VALUES (@GroupID, 'QE group')", SqlHelper.P("@GroupID", group));
+            SqlHelper.ExecuteNonQuery("UPDATE S_SupplierInfo SET GroupID = @GroupID WHERE SnID = @SnID", SqlHelper.P("@GroupID", group), SqlHelper.P("@SnID", sup.Item1));
             var s = WebSession.SignIn();
             s.Get("QualityEvaluation/EvaluationInfoHistory.aspx");
             string search = Name(s, "imgSearch");
+            // All suppliers: the details form binds no record.
+            s.Submit(null, new Dictionary<string, string>
+            {
+                { "ddlYear", Year.ToString() }, { "ddlMonth", "11" }, { "ddlSupplier", "All" }, { search + ".x", "1" }, { search + ".y", "1" }
+            });
+            Assert.Contains(other.Item3, s.Html);
             s.Submit(null, new Dictionary<string, string>
             {
                 { "ddlYear", Year.ToString() }, { "ddlMonth", "11" }, { "ddlSupplier", sup.Item2 }, { search + ".x", "1" }, { search + ".y", "1" }
@@ -180,6 +189,7 @@ namespace SE.Tests
             s.Submit(null, new Dictionary<string, string> { { "ddlGroup", group } }, Name(s, "ddlGroup"));
             Assert.EndsWith("/CakePicture.aspx", s.Url.AbsolutePath);
             Assert.Contains(sup.Item2, s.Html);
+            Assert.DoesNotContain(other.Item2, s.Html);
         }
 
         /// <summary>A new supplier: (SnID, supplier number, company name).</summary>
