@@ -958,10 +958,9 @@ namespace SE.QualityEvaluation
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string str = "datatable向数据库中添加失败！" + ex;
-
+                throw;
             }
 
             finally
@@ -980,7 +979,8 @@ namespace SE.QualityEvaluation
             {
 
 
-                InsertIERD();
+                if (hidHasData.Value.Trim().Equals("not"))//没有数据时先保存各行，有数据时各行已在
+                    InsertIERD();
 
 
 
