@@ -173,6 +173,7 @@ namespace SE.QualityEvaluation
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
@@ -626,6 +627,7 @@ namespace SE.QualityEvaluation
             catch (Exception ex)
             {
                 Console.Write(ex.ToString());
+                throw;
             }
             finally
             {
@@ -729,7 +731,7 @@ namespace SE.QualityEvaluation
                                 }
                                 catch
                                 {
-                                    lblIER.Text = "";
+                                    //临时文件删不掉时不改动上面的导入结果
                                 }
                                 if (lblIER.Text == "")
                                 {
@@ -787,6 +789,7 @@ namespace SE.QualityEvaluation
             catch (Exception ex)
             {
                 Console.Write(ex.ToString());
+                throw;
             }
             finally
             {
@@ -895,7 +898,7 @@ namespace SE.QualityEvaluation
                 }
                 catch (Exception ex)
                 {
-                    string str = "datatable向数据库中添加失败！" + ex;
+                    lblShow.Text = "Data " + btnUpDate.Text + "Fail ! " + ex.Message;
                 }
 
                 finally
@@ -1021,9 +1024,15 @@ namespace SE.QualityEvaluation
                             p.Value = data;
                             cmd.Parameters.Add(p);
                             cmd.Parameters.AddWithValue("@no", no);
-                            con.Open();
-                            int result = cmd.ExecuteNonQuery();
-                            con.Close();
+                            try
+                            {
+                                con.Open();
+                                int result = cmd.ExecuteNonQuery();
+                            }
+                            finally
+                            {
+                                con.Close();
+                            }
                         }
                     }
                 }
