@@ -34,12 +34,12 @@ namespace SE.QualityEvaluation
                 // Execute the command and obtain a datareader
                 SqlDataReader dr = command.ExecuteReader();
                 // Read a row
-                dr.Read();
+                bool hasRow = dr.Read();
 
 
-                if (dr[0] == DBNull.Value)
+                if (!hasRow || dr[0] == DBNull.Value)
                 {
-                    byte[] blankImg = new byte[57072];//空白图片56.8K
+                    byte[] blankImg = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");//空白图片：1x1 透明 GIF
                     context.Response.BinaryWrite(blankImg);
                     context.Response.End();
                 }
@@ -54,9 +54,11 @@ namespace SE.QualityEvaluation
                 }
                 
             }
-            catch (Exception ex)
+            // Response.End ends the request with a ThreadAbortException, which is let through
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 System.Console.Write("  " + ex);
+                context.Response.StatusCode = 500;
             }
             finally
             {
