@@ -686,11 +686,10 @@ namespace SE.ReportCenter
             fileStream.Write(temp, 0, temp.Length);
             #endregion
             #region
-            // Year and month come from the monthly filter drop-downs as they stand now, not from
-            // sYear and sMonth saved at the last search. The value "0" (the all item) can
-            // therefore reach the alert queries.
-            int lastyear = Convert.ToInt16(ddltimeyear.SelectedValue.ToString());
-            int lastmonth = Convert.ToInt16(ddlmonth.SelectedValue.ToString());
+            // Year and month are sYear and sMonth of the last search, whose results the grid shows
+            // (month 0 for the all item). Each row sent below takes its own year and month.
+            int lastyear = sYear;
+            int lastmonth = sMonth;
 
             string SupplierName = "";//供应商名称
             string SupplierID = Resources.SEResource.CSEI0001;
@@ -723,6 +722,8 @@ namespace SE.ReportCenter
                 Label SupplierLabelID = (Label)row.FindControl("SupplierID");
                 if (chbxUpdate.Checked && chbxUpdate.Enabled)
                 {
+                    lastyear = Convert.ToInt16(((Label)row.FindControl("EYear")).Text);
+                    lastmonth = Convert.ToInt16(((Label)row.FindControl("EMonth")).Text);
 
                     string sendEmailMessage = "";
                     string CompanyName = ""; //供应商名称
@@ -737,10 +738,16 @@ namespace SE.ReportCenter
                         supinfo = myBLL.GerUserByID(supplier.SupEx1);
                         to = supinfo[0].Email;
                         
-                        // The previous month is taken within the same year with no rollover. For
-                        // lastmonth 5, changemonth is 4 and changemonthSecond is 3.
+                        // The two months before are checked, going back into the previous year. For
+                        // lastmonth 5 they are 4 and 3, for lastmonth 1 they are 12 and 11 of the year
+                        // before.
                         int changemonth = lastmonth - 1;
                         int changeyear = lastyear;
+                        if (changemonth == 0)
+                        {
+                            changemonth = 12;
+                            changeyear--;
+                        }
                         Guid supID = Guid.Empty;
                         supID = supplier.SupplierID;
 
@@ -770,7 +777,13 @@ namespace SE.ReportCenter
                         else if (myBLL.CheckAlert(supID, changeyear, changemonth) == true && myBLL.CountAlert(supID, lastyear) <= 3)
                         {
                             int changemonthSecond = changemonth - 1;
-                            if (myBLL.CheckAlert(supID, changeyear, changemonthSecond))
+                            int changeyearSecond = changeyear;
+                            if (changemonthSecond == 0)
+                            {
+                                changemonthSecond = 12;
+                                changeyearSecond--;
+                            }
+                            if (myBLL.CheckAlert(supID, changeyearSecond, changemonthSecond))
                             {
                                 NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.连续三次);
 
@@ -851,8 +864,8 @@ namespace SE.ReportCenter
             }
 
             NoticeEmailBLL myBLL1 = new NoticeEmailBLL();
-            // When the month may change status, it is moved to the warnings-sent state and then to
-            // the evaluation-finished state, in that order.
+            // When the month (that of the last row sent) may change status, it is moved to the
+            // warnings-sent state and then to the evaluation-finished state, in that order.
             if (myBLL1.IfCanChangeMonthStatus(lastyear, lastmonth))
             {
                 EvaluationBLL _bll = new EvaluationBLL();

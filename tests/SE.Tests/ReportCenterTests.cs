@@ -102,6 +102,22 @@ namespace SE.Tests
         }
 
         [Fact]
+        public void AlertEmailGoesForTheShownMonthCountingLastYearsMonths()
+        {
+            var a = NewSupplier();
+            var s = WebSession.SignIn();
+            Evaluate(s, a, 11, Low, Year - 1);
+            Evaluate(s, a, 12, Low, Year - 1);
+            Evaluate(s, a, 1, Low);
+            s.Get(Report);
+            // The year's months searched (January's row shown), then another month chosen without searching again.
+            s.Submit(null, Search("ddltimeyear", Year.ToString(), "ddlmonth", "0", "ddlsupname", a.No));
+            s.Submit("SendEmail", Fields("ddlmonth", "5"));
+            Assert.Contains("Second Warning", SiteFixture.WaitForMail(a.Name));
+            Assert.Equal("True", new BusinessLogic.ReportCenter.QualityEvaluationReportBLL().getIsAlerted(a.No, (short)Year, 1));
+        }
+
+        [Fact]
         public void FrequencyAndSummationViews()
         {
             var a = NewSupplier();
@@ -201,17 +217,17 @@ namespace SE.Tests
         }
 
         /// <summary>Stores the supplier's month through the monthly evaluation page: five equal scores making total.</summary>
-        private static void Evaluate(WebSession s, Supplier sup, int month, int total)
+        private static void Evaluate(WebSession s, Supplier sup, int month, int total, int? year = null)
         {
-            OpenEvaluation(s, sup, month);
+            OpenEvaluation(s, sup, month, year);
             SubmitScores(s, total);
         }
 
-        /// <summary>The monthly evaluation page with the supplier's month selected.</summary>
-        private static void OpenEvaluation(WebSession s, Supplier sup, int month)
+        /// <summary>The monthly evaluation page with the supplier's month (of Year unless given) selected.</summary>
+        private static void OpenEvaluation(WebSession s, Supplier sup, int month, int? year = null)
         {
             s.Get("QualityEvaluation/QuaEvaluation.aspx");
-            s.Submit(null, Fields("ddlYear", Year.ToString()), Names(s, "ddlYear")[0]);
+            s.Submit(null, Fields("ddlYear", (year ?? Year).ToString()), Names(s, "ddlYear")[0]);
             s.Submit(null, Fields("ddlMonth", month.ToString()), Names(s, "ddlMonth")[0]);
             s.Submit(null, null, Names(s, "gvSuppliers")[0], SelectArgument(s, "gvSuppliers", sup.Name));
         }
