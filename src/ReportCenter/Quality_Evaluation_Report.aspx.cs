@@ -551,9 +551,9 @@ namespace SE.ReportCenter
                 myReport.SetParameterValue("Stopped", Resources.SEResource.CSRI0017.ToString());
                 myReport.SetParameterValue("Total", Resources.SEResource.CSRI0018.ToString());
 
-                // Every export writes to this same server file and then redirects the browser to
+                // Each export writes to a server file of its own and then redirects the browser to
                 // it.
-                string FilePath = "~/ReportCenter/QualityEvaluate.doc";
+                string FilePath = "~/ReportCenter/QualityEvaluate" + Guid.NewGuid().ToString("N") + ".doc";
                 string ReportPath = Server.MapPath(FilePath);
 
                 //ExportToDisk用来导出在文件到相应的路径。在这里指定的路径就是服务器上的路径

@@ -73,14 +73,27 @@ namespace SE.Tests
         [Fact]
         public void GenerateExportsTheMonthAsWordFile()
         {
-            var a = NewSupplier();
+            Supplier a = NewSupplier(), b = NewSupplier();
             var s = WebSession.SignIn();
             Evaluate(s, a, 2, Low);
+            Evaluate(s, b, 2, High);
             s.Get(Report);
             s.Submit(null, Search("ddltimeyear", Year.ToString(), "ddlmonth", "2", "ddlsupname", a.No));
             s.Submit("btngenerate");
-            Assert.EndsWith("/ReportCenter/QualityEvaluate.doc", s.Url.AbsolutePath);
+            string file = s.Url.AbsolutePath;
+            Assert.StartsWith("/ReportCenter/QualityEvaluate", file);
+            Assert.EndsWith(".doc", file);
             Assert.Contains("<td>" + a.No + "</td><td>" + a.Name + "</td><td>" + Year + "</td><td>2</td>", s.Html);
+
+            // A second user's export leaves the first user's file as it was.
+            var other = WebSession.SignIn();
+            other.Get(Report);
+            other.Submit(null, Search("ddltimeyear", Year.ToString(), "ddlmonth", "2", "ddlsupname", b.No));
+            other.Submit("btngenerate");
+            Assert.Contains("<td>" + b.Name + "</td>", other.Html);
+            s.Get(file);
+            Assert.Contains("<td>" + a.Name + "</td>", s.Html);
+            Assert.DoesNotContain(b.Name, s.Html);
         }
 
         [Fact]
