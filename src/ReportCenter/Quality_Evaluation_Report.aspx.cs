@@ -1013,10 +1013,10 @@ namespace SE.ReportCenter
             string supID = ((Label)this.gvqualityresult.SelectedRow.FindControl("SupplierID")).Text;
             string supName = ((Label)this.gvqualityresult.SelectedRow.FindControl("LblSupplierName")).Text;
             string guid_snid = returnSnId(supID, supName);
-            // The defect items use the year and month currently selected in the monthly filter,
-            // not the stored sYear and sMonth.
-            string findyear = ddltimeyear.SelectedValue.Trim();
-            string findmonth = ddlmonth.SelectedValue.Trim();
+            // The defect items use the selected row's own year and month, as the month list is
+            // cleared in the yearly view.
+            string findyear = ((Label)this.gvqualityresult.SelectedRow.FindControl("EYear")).Text.Trim();
+            string findmonth = ((Label)this.gvqualityresult.SelectedRow.FindControl("EMonth")).Text.Trim();
             bind_gvQualityList(guid_snid, findyear, findmonth);
 
             this.gvQualityList.Visible = true ;

@@ -178,6 +178,7 @@ namespace SE.Tests
         {
             var a = NewSupplier();
             var s = WebSession.SignIn();
+            Evaluate(s, a, 8, Low);
             OpenEvaluation(s, a, 9);
             s.Submit("btnShow");
             s.Submit("btnUpDate", Fields(Names(s, "txtDefect_Description")[0], "bent pins"));
@@ -190,6 +191,13 @@ namespace SE.Tests
             s.Submit(null, null, Names(s, "gvqualityresult")[0], "Select$0");
             var item = Rows(s, "gvQualityList").Single(r => r.Contains("bent pins"));
             Assert.Equal(picture, s.GetBytes(HttpUtility.HtmlDecode(Regex.Match(item, "src=\"([^\"]*)\"").Groups[1].Value)));
+
+            // The yearly view (its month list cleared) shows the selected row's own month's items.
+            s.Submit(null, Fields("rb1", "1"), Names(s, "rb1")[0] + "$1");
+            s.Submit(null, Search("ddlfrequencyyear", Year.ToString()));
+            s.Submit(null, null, Names(s, "SmartGridView1")[0], SelectArgument(s, "SmartGridView1", a.No));
+            s.Submit(null, null, Names(s, "gvqualityresult")[0], SelectArgument(s, "gvqualityresult", "&amp;Month=9&amp;"));
+            Assert.Contains(Rows(s, "gvQualityList"), r => r.Contains("bent pins"));
 
             s.Submit("btnExport", Fields("ddlBySupplier", a.SnID.ToString(), "ddlByYear", Year.ToString(), "ddlByMonth", "9", "ddlType", "0"));
             Assert.Contains("<td>" + a.Name + "</td><td>" + Year + "</td><td>9</td>", s.Html);
