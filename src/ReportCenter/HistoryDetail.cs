@@ -79,5 +79,17 @@ namespace SE.ReportCenter
             CrystalReportViewer1.ReportSource = cakeData0;
             CrystalReportViewer1.DataBind();
         }
+
+        /// <summary>
+        /// The report is released once the viewer has rendered it; each load creates a new one.
+        /// </summary>
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            IDisposable report = CrystalReportViewer1.ReportSource as IDisposable;
+            if (report != null)
+            {
+                report.Dispose();
+            }
+        }
     }
 }

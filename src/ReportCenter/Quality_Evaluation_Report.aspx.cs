@@ -260,6 +260,17 @@ namespace SE.ReportCenter
             }
             
         }
+        /// <summary>
+        /// The report of the Export button is released once the page has rendered or ended.
+        /// </summary>
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            IDisposable report = CrystalReportViewer2.ReportSource as IDisposable;
+            if (report != null)
+            {
+                report.Dispose();
+            }
+        }
         #endregion
         #region 以月度为条件
         protected void rb1_SelectedIndexChanged(object sender, EventArgs e)
@@ -558,6 +569,7 @@ namespace SE.ReportCenter
 
                 //ExportToDisk用来导出在文件到相应的路径。在这里指定的路径就是服务器上的路径
                 myReport.ExportToDisk(ExportFormatType.WordForWindows, @ReportPath);
+                myReport.Dispose();
                 // Passing false keeps the request running instead of aborting the thread.
                 Response.Redirect(FilePath, false);
             }

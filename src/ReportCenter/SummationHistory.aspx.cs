@@ -129,5 +129,17 @@ namespace SE.ReportCenter
                 this.CrystalReportViewer1.DataBind();
             }
         }
+
+        /// <summary>
+        /// The report is released once the viewer has rendered it; each load creates a new one.
+        /// </summary>
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            IDisposable report = this.CrystalReportViewer1.ReportSource as IDisposable;
+            if (report != null)
+            {
+                report.Dispose();
+            }
+        }
     }
 }
