@@ -694,205 +694,210 @@ namespace SE.ReportCenter
                 fileInfo.Delete();
             }
             FileStream fileStream = File.Open(strResponseText, FileMode.Append);
-            byte[] temp = new UTF8Encoding(true).GetBytes("This is some AlertEmailLog in the file.\r\n\r\n");
-            fileStream.Write(temp, 0, temp.Length);
-            #endregion
-            #region
-            // Year and month are sYear and sMonth of the last search, whose results the grid shows
-            // (month 0 for the all item). Each row sent below takes its own year and month.
-            int lastyear = sYear;
-            int lastmonth = sMonth;
+            try
+            {
+                byte[] temp = new UTF8Encoding(true).GetBytes("This is some AlertEmailLog in the file.\r\n\r\n");
+                fileStream.Write(temp, 0, temp.Length);
+                #endregion
+                #region
+                // Year and month are sYear and sMonth of the last search, whose results the grid shows
+                // (month 0 for the all item). Each row sent below takes its own year and month.
+                int lastyear = sYear;
+                int lastmonth = sMonth;
 
-            string SupplierName = "";//供应商名称
-            string SupplierID = Resources.SEResource.CSEI0001;
-            string from = ConfigurationManager.AppSettings["EmailFrom"];
-            string to = "";
-            string cc = "";
-            string mailSubject = "";
-            string mailBody = "";
+                string SupplierName = "";//供应商名称
+                string SupplierID = Resources.SEResource.CSEI0001;
+                string from = ConfigurationManager.AppSettings["EmailFrom"];
+                string to = "";
+                string cc = "";
+                string mailSubject = "";
+                string mailBody = "";
                 
 
-            SupplierManagerBLL supBLL = new SupplierManagerBLL();
-            DataAccess.EmailTo.NoticeEmailDAL.UserInfoDataTable supinfo = new DataAccess.EmailTo.NoticeEmailDAL.UserInfoDataTable();
-            EmailContentBLL ECBiz = new EmailContentBLL();
-            MailService mailService = new MailService();
-            EvaluationBLL EBL = new EvaluationBLL();
-            ParameterSettingBLL PSbll = new ParameterSettingBLL();
-            DataTable dt = PSbll.getall();
-            // The alert score comes from the first row of the parameter table. An empty table
-            // throws here, before any mail is built.
-            int alertscore = Convert.ToInt32(dt.Rows[0]["alertscore"]);
-            string strAlertscore = alertscore.ToString();
-            NoticeEmailBLL myBLL = new NoticeEmailBLL();
-            List<DataAccess.SEDBEntity.S_QualityEvaluate> EvaAlInfoList = myBLL.GetAlertInfo(lastyear, lastmonth);
+                SupplierManagerBLL supBLL = new SupplierManagerBLL();
+                DataAccess.EmailTo.NoticeEmailDAL.UserInfoDataTable supinfo = new DataAccess.EmailTo.NoticeEmailDAL.UserInfoDataTable();
+                EmailContentBLL ECBiz = new EmailContentBLL();
+                MailService mailService = new MailService();
+                EvaluationBLL EBL = new EvaluationBLL();
+                ParameterSettingBLL PSbll = new ParameterSettingBLL();
+                DataTable dt = PSbll.getall();
+                // The alert score comes from the first row of the parameter table. An empty table
+                // throws here, before any mail is built.
+                int alertscore = Convert.ToInt32(dt.Rows[0]["alertscore"]);
+                string strAlertscore = alertscore.ToString();
+                NoticeEmailBLL myBLL = new NoticeEmailBLL();
+                List<DataAccess.SEDBEntity.S_QualityEvaluate> EvaAlInfoList = myBLL.GetAlertInfo(lastyear, lastmonth);
 
-            fileStream.Write(new UTF8Encoding(true).GetBytes("alertscorei:" + strAlertscore + "     year:" + lastyear + "   month:" + lastmonth + "\r\n"), 0, new UTF8Encoding(true).GetBytes("alertscorei:" + strAlertscore + "     year:" + lastyear + "   month:" + lastmonth + "\r\n").Length);
-            #endregion
-            foreach (GridViewRow row in gvqualityresult.Rows)
-            {
-                CheckBox chbxUpdate = (CheckBox)row.FindControl("CheckBox1");
-                Label SupplierLabelID = (Label)row.FindControl("SupplierID");
-                if (chbxUpdate.Checked && chbxUpdate.Enabled)
+                fileStream.Write(new UTF8Encoding(true).GetBytes("alertscorei:" + strAlertscore + "     year:" + lastyear + "   month:" + lastmonth + "\r\n"), 0, new UTF8Encoding(true).GetBytes("alertscorei:" + strAlertscore + "     year:" + lastyear + "   month:" + lastmonth + "\r\n").Length);
+                #endregion
+                foreach (GridViewRow row in gvqualityresult.Rows)
                 {
-                    lastyear = Convert.ToInt16(((Label)row.FindControl("EYear")).Text);
-                    lastmonth = Convert.ToInt16(((Label)row.FindControl("EMonth")).Text);
-
-                    string sendEmailMessage = "";
-                    string CompanyName = ""; //供应商名称
-                    try
+                    CheckBox chbxUpdate = (CheckBox)row.FindControl("CheckBox1");
+                    Label SupplierLabelID = (Label)row.FindControl("SupplierID");
+                    if (chbxUpdate.Checked && chbxUpdate.Enabled)
                     {
-                        SupplierName = SupplierLabelID.Text;
-                        CleverSoft.SOA.Infrastructure.Supplier.Supplier supplier = supBLL.GetSupplierByNo(SupplierName);
+                        lastyear = Convert.ToInt16(((Label)row.FindControl("EYear")).Text);
+                        lastmonth = Convert.ToInt16(((Label)row.FindControl("EMonth")).Text);
 
-                        DataAccess.SEDBEntity.S_EmailContent NoticeContentDR = new DataAccess.SEDBEntity.S_EmailContent();
-                        // supinfo[0] throws when the supplier has no linked user. The catch below
-                        // turns that into the per-supplier message, and the loop carries on.
-                        supinfo = myBLL.GerUserByID(supplier.SupEx1);
-                        to = supinfo[0].Email;
-                        
-                        // The two months before are checked, going back into the previous year. For
-                        // lastmonth 5 they are 4 and 3, for lastmonth 1 they are 12 and 11 of the year
-                        // before.
-                        int changemonth = lastmonth - 1;
-                        int changeyear = lastyear;
-                        if (changemonth == 0)
-                        {
-                            changemonth = 12;
-                            changeyear--;
-                        }
-                        Guid supID = Guid.Empty;
-                        supID = supplier.SupplierID;
-
-
-                        fileStream.Write(new UTF8Encoding(true).GetBytes("supplierName:" + SupplierName + "    to:" + to + "     lastyear:" + changeyear + "   lastmonth:" + changemonth + "   supplierID:" + supID + "\r\n"), 0,
-                            new UTF8Encoding(true).GetBytes("supplierName:" + SupplierName + "    to:" + to + "     lastyear:" + changeyear + "   lastmonth:" + changemonth + "   supplierID:" + supID + "\r\n").Length);
-
-                        // The order of these tests sets the warning grade. A forced send wins
-                        // first, then five or more alerts this year, then the consecutive-month
-                        // checks, then three or four alerts, and otherwise the plain
-                        // below-alert-score wording. Reordering them changes which template a
-                        // supplier gets.
-                        if (myBLL.IsForceSend(lastyear, lastmonth, supplier.SupplierNO))
-                        {
-                            NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.强制发送);
-
-                            fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.强制发送:" + BusinessLogic.EmailContent.Frequency.强制发送 + "\r\n")
-                            , 0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.强制发送:" + BusinessLogic.EmailContent.Frequency.强制发送 + "\r\n").Length);
-                        }
-                        else if (myBLL.CountAlert(supID, lastyear) >= 5)
-                        {
-                            NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.大于等于5);
-
-                            fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.大于等于5:" + BusinessLogic.EmailContent.Frequency.大于等于5 + "\r\n"),
-                                 0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.大于等于5:" + BusinessLogic.EmailContent.Frequency.大于等于5 + "\r\n").Length);
-                        }
-                        else if (myBLL.CheckAlert(supID, changeyear, changemonth) == true && myBLL.CountAlert(supID, lastyear) <= 3)
-                        {
-                            int changemonthSecond = changemonth - 1;
-                            int changeyearSecond = changeyear;
-                            if (changemonthSecond == 0)
-                            {
-                                changemonthSecond = 12;
-                                changeyearSecond--;
-                            }
-                            if (myBLL.CheckAlert(supID, changeyearSecond, changemonthSecond))
-                            {
-                                NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.连续三次);
-
-                                fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.连续三次:" + BusinessLogic.EmailContent.Frequency.连续三次 + "\r\n"),
-                                     0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.连续三次:" + BusinessLogic.EmailContent.Frequency.连续三次 + "\r\n").Length);
-                            }
-                            else
-                            {
-                                NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.连续两次);
-
-                                fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.连续两次:" + BusinessLogic.EmailContent.Frequency.连续两次 + "\r\n"),
-                                     0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.连续两次:" + BusinessLogic.EmailContent.Frequency.连续两次 + "\r\n").Length);
-                            }
-                        }
-                        else if (myBLL.CountAlert(supID, lastyear) >= 3 && myBLL.CountAlert(supID, lastyear) < 5)
-                        {
-                            NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.大于等于3小于5);
-
-                            fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.大于等于3小于5:" + BusinessLogic.EmailContent.Frequency.大于等于3小于5 + "\r\n"),
-                                 0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.大于等于3小于5:" + BusinessLogic.EmailContent.Frequency.大于等于3小于5 + "\r\n").Length);
-                        }
-                        else
-                        {
-                            NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.低于警告分数);
-
-                            fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.低于警告分数:" + BusinessLogic.EmailContent.Frequency.低于警告分数 + "\r\n"),
-                                 0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.低于警告分数:" + BusinessLogic.EmailContent.Frequency.低于警告分数 + "\r\n").Length);
-                        }
-
-                        CompanyName = supplier.SupplierName;
-                        mailSubject = NoticeContentDR.Subject;
-                        mailBody = NoticeContentDR.ContentUp + "<Br/><Br/>"; //Content_Up
-                        mailBody = mailBody + CompanyName + "<Br/>";
-                        mailBody = mailBody + "Dear Sir or Madam:" + "<Br/><Br/>";
-                            // The literal token AlertScore in the middle part of the template is
-                            // replaced with the current alert score, for example 60.
-                            string Content_Middelde = NoticeContentDR.ContentMiddle.Replace("AlertScore", strAlertscore);
-                        mailBody = mailBody + Content_Middelde + "<Br/><Br/>";
-                        mailBody = mailBody + NoticeContentDR.ContentBottom + "<Br/><Br/>";
-
-                        fileStream.Write(new UTF8Encoding(true).GetBytes("from:" + from + "    fromname:" + SupplierID + "     To:" + to + "   CC:" + cc + "   mailSubject:" + mailSubject + "\r\n     body:" + mailBody + "\r\n"),
-                         0, new UTF8Encoding(true).GetBytes("from:" + from + "    fromname:" + SupplierID + "     To:" + to + "   CC:" + cc + "   mailSubject:" + mailSubject + "\r\n     body:" + mailBody + "\r\n").Length);
-
-                        mailService.SendMail(from, @SupplierID, to, cc, mailSubject, mailBody);
-
-                    }
-                    #region
-                    catch (Exception ex)
-                    {
-                        sendEmailMessage = ex.Message;
-                    }
-                    finally
-                    {
-                        // The supplier is marked as alerted only when no exception was caught.
-                        // After the final rebind its checkbox comes back checked and disabled, so
-                        // the next send skips it.
-                        if (sendEmailMessage == "")
+                        string sendEmailMessage = "";
+                        string CompanyName = ""; //供应商名称
+                        try
                         {
                             SupplierName = SupplierLabelID.Text;
                             CleverSoft.SOA.Infrastructure.Supplier.Supplier supplier = supBLL.GetSupplierByNo(SupplierName);
-                            EBL.AlertEmailSended(supplier.SupplierID, lastyear, lastmonth);
-                            sendEmailMessage = "发送成功！";
+
+                            DataAccess.SEDBEntity.S_EmailContent NoticeContentDR = new DataAccess.SEDBEntity.S_EmailContent();
+                            // supinfo[0] throws when the supplier has no linked user. The catch below
+                            // turns that into the per-supplier message, and the loop carries on.
+                            supinfo = myBLL.GerUserByID(supplier.SupEx1);
+                            to = supinfo[0].Email;
+                        
+                            // The two months before are checked, going back into the previous year. For
+                            // lastmonth 5 they are 4 and 3, for lastmonth 1 they are 12 and 11 of the year
+                            // before.
+                            int changemonth = lastmonth - 1;
+                            int changeyear = lastyear;
+                            if (changemonth == 0)
+                            {
+                                changemonth = 12;
+                                changeyear--;
+                            }
+                            Guid supID = Guid.Empty;
+                            supID = supplier.SupplierID;
+
+
+                            fileStream.Write(new UTF8Encoding(true).GetBytes("supplierName:" + SupplierName + "    to:" + to + "     lastyear:" + changeyear + "   lastmonth:" + changemonth + "   supplierID:" + supID + "\r\n"), 0,
+                                new UTF8Encoding(true).GetBytes("supplierName:" + SupplierName + "    to:" + to + "     lastyear:" + changeyear + "   lastmonth:" + changemonth + "   supplierID:" + supID + "\r\n").Length);
+
+                            // The order of these tests sets the warning grade. A forced send wins
+                            // first, then five or more alerts this year, then the consecutive-month
+                            // checks, then three or four alerts, and otherwise the plain
+                            // below-alert-score wording. Reordering them changes which template a
+                            // supplier gets.
+                            if (myBLL.IsForceSend(lastyear, lastmonth, supplier.SupplierNO))
+                            {
+                                NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.强制发送);
+
+                                fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.强制发送:" + BusinessLogic.EmailContent.Frequency.强制发送 + "\r\n")
+                                , 0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.强制发送:" + BusinessLogic.EmailContent.Frequency.强制发送 + "\r\n").Length);
+                            }
+                            else if (myBLL.CountAlert(supID, lastyear) >= 5)
+                            {
+                                NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.大于等于5);
+
+                                fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.大于等于5:" + BusinessLogic.EmailContent.Frequency.大于等于5 + "\r\n"),
+                                     0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.大于等于5:" + BusinessLogic.EmailContent.Frequency.大于等于5 + "\r\n").Length);
+                            }
+                            else if (myBLL.CheckAlert(supID, changeyear, changemonth) == true && myBLL.CountAlert(supID, lastyear) <= 3)
+                            {
+                                int changemonthSecond = changemonth - 1;
+                                int changeyearSecond = changeyear;
+                                if (changemonthSecond == 0)
+                                {
+                                    changemonthSecond = 12;
+                                    changeyearSecond--;
+                                }
+                                if (myBLL.CheckAlert(supID, changeyearSecond, changemonthSecond))
+                                {
+                                    NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.连续三次);
+
+                                    fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.连续三次:" + BusinessLogic.EmailContent.Frequency.连续三次 + "\r\n"),
+                                         0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.连续三次:" + BusinessLogic.EmailContent.Frequency.连续三次 + "\r\n").Length);
+                                }
+                                else
+                                {
+                                    NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.连续两次);
+
+                                    fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.连续两次:" + BusinessLogic.EmailContent.Frequency.连续两次 + "\r\n"),
+                                         0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.连续两次:" + BusinessLogic.EmailContent.Frequency.连续两次 + "\r\n").Length);
+                                }
+                            }
+                            else if (myBLL.CountAlert(supID, lastyear) >= 3 && myBLL.CountAlert(supID, lastyear) < 5)
+                            {
+                                NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.大于等于3小于5);
+
+                                fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.大于等于3小于5:" + BusinessLogic.EmailContent.Frequency.大于等于3小于5 + "\r\n"),
+                                     0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.大于等于3小于5:" + BusinessLogic.EmailContent.Frequency.大于等于3小于5 + "\r\n").Length);
+                            }
+                            else
+                            {
+                                NoticeContentDR = ECBiz.GetContent(EmailType.AlertEmail, BusinessLogic.EmailContent.Frequency.低于警告分数);
+
+                                fileStream.Write(new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.低于警告分数:" + BusinessLogic.EmailContent.Frequency.低于警告分数 + "\r\n"),
+                                     0, new UTF8Encoding(true).GetBytes("EmailType.AlertEmail:" + EmailType.AlertEmail + "    Frequency.低于警告分数:" + BusinessLogic.EmailContent.Frequency.低于警告分数 + "\r\n").Length);
+                            }
+
+                            CompanyName = supplier.SupplierName;
+                            mailSubject = NoticeContentDR.Subject;
+                            mailBody = NoticeContentDR.ContentUp + "<Br/><Br/>"; //Content_Up
+                            mailBody = mailBody + CompanyName + "<Br/>";
+                            mailBody = mailBody + "Dear Sir or Madam:" + "<Br/><Br/>";
+                                // The literal token AlertScore in the middle part of the template is
+                                // replaced with the current alert score, for example 60.
+                                string Content_Middelde = NoticeContentDR.ContentMiddle.Replace("AlertScore", strAlertscore);
+                            mailBody = mailBody + Content_Middelde + "<Br/><Br/>";
+                            mailBody = mailBody + NoticeContentDR.ContentBottom + "<Br/><Br/>";
+
+                            fileStream.Write(new UTF8Encoding(true).GetBytes("from:" + from + "    fromname:" + SupplierID + "     To:" + to + "   CC:" + cc + "   mailSubject:" + mailSubject + "\r\n     body:" + mailBody + "\r\n"),
+                             0, new UTF8Encoding(true).GetBytes("from:" + from + "    fromname:" + SupplierID + "     To:" + to + "   CC:" + cc + "   mailSubject:" + mailSubject + "\r\n     body:" + mailBody + "\r\n").Length);
+
+                            mailService.SendMail(from, @SupplierID, to, cc, mailSubject, mailBody);
+
                         }
+                        #region
+                        catch (Exception ex)
+                        {
+                            sendEmailMessage = ex.Message;
+                        }
+                        finally
+                        {
+                            // The supplier is marked as alerted only when no exception was caught.
+                            // After the final rebind its checkbox comes back checked and disabled, so
+                            // the next send skips it.
+                            if (sendEmailMessage == "")
+                            {
+                                SupplierName = SupplierLabelID.Text;
+                                CleverSoft.SOA.Infrastructure.Supplier.Supplier supplier = supBLL.GetSupplierByNo(SupplierName);
+                                EBL.AlertEmailSended(supplier.SupplierID, lastyear, lastmonth);
+                                sendEmailMessage = "发送成功！";
+                            }
 
-                        // Every attempt is logged and stored through AddEmailMessage, whether it
-                        // succeeded or not. The message is prefixed with the company name plus the
-                        // current day, hour and minute.
-                        sendEmailMessage = CompanyName + "-" + System.DateTime.Now.Day.ToString() + "日" + System.DateTime.Now.Hour + "时" + System.DateTime.Now.Minute + "分" + sendEmailMessage;
+                            // Every attempt is logged and stored through AddEmailMessage, whether it
+                            // succeeded or not. The message is prefixed with the company name plus the
+                            // current day, hour and minute.
+                            sendEmailMessage = CompanyName + "-" + System.DateTime.Now.Day.ToString() + "日" + System.DateTime.Now.Hour + "时" + System.DateTime.Now.Minute + "分" + sendEmailMessage;
 
-                        fileStream.Write(new UTF8Encoding(true).GetBytes("ErrorMessage:" + sendEmailMessage + " \r\n"), 0, new UTF8Encoding(true).GetBytes("ErrorMessage:" + sendEmailMessage + " \r\n").Length);
-                        //记录到发送邮件记录表
-                        myBLL.AddEmailMessage(lastyear, lastmonth, SendEmailType.AlertNotice, sendEmailMessage);
+                            fileStream.Write(new UTF8Encoding(true).GetBytes("ErrorMessage:" + sendEmailMessage + " \r\n"), 0, new UTF8Encoding(true).GetBytes("ErrorMessage:" + sendEmailMessage + " \r\n").Length);
+                            //记录到发送邮件记录表
+                            myBLL.AddEmailMessage(lastyear, lastmonth, SendEmailType.AlertNotice, sendEmailMessage);
 
 
+                        }
+                        #endregion
                     }
-                    #endregion
                 }
-            }
 
-            NoticeEmailBLL myBLL1 = new NoticeEmailBLL();
-            // When the month (that of the last row sent) may change status, it is moved to the
-            // warnings-sent state and then to the evaluation-finished state, in that order.
-            if (myBLL1.IfCanChangeMonthStatus(lastyear, lastmonth))
+                NoticeEmailBLL myBLL1 = new NoticeEmailBLL();
+                // When the month (that of the last row sent) may change status, it is moved to the
+                // warnings-sent state and then to the evaluation-finished state, in that order.
+                if (myBLL1.IfCanChangeMonthStatus(lastyear, lastmonth))
+                {
+                    EvaluationBLL _bll = new EvaluationBLL();
+                    _bll.EditOneStates(lastyear, lastmonth, MonthStates.绩效评估预警发送完毕);
+                    _bll.EditOneStates(lastyear, lastmonth, MonthStates.绩效评估完毕);
+                }
+                // This success text is shown after the loop whatever the per-supplier outcomes were.
+                // Individual failures appear only in the log file and the stored messages.
+                this.lblMessage.Text = "发送成功！";
+                this.gvqualityresult.DataBind();
+                byte[] temp2 = new UTF8Encoding(true).GetBytes("   发送成功! \r\n");
+                fileStream.Write(temp2, 0, temp2.Length);
+            }
+            finally
             {
-                EvaluationBLL _bll = new EvaluationBLL();
-                _bll.EditOneStates(lastyear, lastmonth, MonthStates.绩效评估预警发送完毕);
-                _bll.EditOneStates(lastyear, lastmonth, MonthStates.绩效评估完毕);
+                fileStream.Dispose();
+                fileStream.Close();
             }
-            // This success text is shown after the loop whatever the per-supplier outcomes were.
-            // Individual failures appear only in the log file and the stored messages.
-            this.lblMessage.Text = "发送成功！";
-            this.gvqualityresult.DataBind();
-            byte[] temp2 = new UTF8Encoding(true).GetBytes("   发送成功! \r\n");
-            fileStream.Write(temp2, 0, temp2.Length);
-
-            fileStream.Dispose();
-            fileStream.Close();
         }
         #endregion
 
