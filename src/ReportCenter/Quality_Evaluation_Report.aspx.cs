@@ -712,6 +712,7 @@ namespace SE.ReportCenter
                 string cc = "";
                 string mailSubject = "";
                 string mailBody = "";
+                string failMessage = "";//发送失败的供应商及原因
                 
 
                 SupplierManagerBLL supBLL = new SupplierManagerBLL();
@@ -848,6 +849,7 @@ namespace SE.ReportCenter
                         catch (Exception ex)
                         {
                             sendEmailMessage = ex.Message;
+                            failMessage += SupplierLabelID.Text + ": " + ex.Message + " ";
                         }
                         finally
                         {
@@ -886,9 +888,9 @@ namespace SE.ReportCenter
                     _bll.EditOneStates(lastyear, lastmonth, MonthStates.绩效评估预警发送完毕);
                     _bll.EditOneStates(lastyear, lastmonth, MonthStates.绩效评估完毕);
                 }
-                // This success text is shown after the loop whatever the per-supplier outcomes were.
-                // Individual failures appear only in the log file and the stored messages.
-                this.lblMessage.Text = "发送成功！";
+                // The success text is shown only when every mail went out; otherwise the failed
+                // suppliers and their errors are shown, as in the log file and the stored messages.
+                this.lblMessage.Text = failMessage == "" ? "发送成功！" : Server.HtmlEncode("发送失败：" + failMessage);
                 this.gvqualityresult.DataBind();
                 byte[] temp2 = new UTF8Encoding(true).GetBytes("   发送成功! \r\n");
                 fileStream.Write(temp2, 0, temp2.Length);
