@@ -48,9 +48,13 @@ namespace SE.ReportCenter
             }
             catch (Exception ex)
             {
-                // Errors are written only to the console, so the client receives whatever was
-                // written before the failure.
+                // Errors are written to the console and answered with status 500; the
+                // ThreadAbortException of Response.End is no error.
                 System.Console.Write("  " + ex);
+                if (!(ex is System.Threading.ThreadAbortException))
+                {
+                    context.Response.StatusCode = 500;
+                }
             }
             finally
             {
