@@ -36,11 +36,12 @@ namespace SE.Tests
 
         public void Dispose()
         {
+            string uploads = Path.Combine(SiteFixture.Root, "src", "UploadFiles");
             foreach (var sup in suppliers)
             {
                 foreach (string table in new[] { "S_QualityEvaluate", "S_ItemsEvaluationReportDaoru", "S_SupplierInfo" })
                     SqlHelper.ExecuteNonQuery("DELETE FROM " + table + " WHERE SnID = @SnID", SqlHelper.P("@SnID", sup.SnID));
-                foreach (string file in Directory.GetFiles(Path.Combine(SiteFixture.Root, "src", "UploadFiles"), sup.SnID + "*"))
+                foreach (string file in Directory.Exists(uploads) ? Directory.GetFiles(uploads, sup.SnID + "*") : new string[0])
                     File.Delete(file);
             }
             SqlHelper.ExecuteNonQuery("DELETE FROM S_SupplierGroup WHERE GroupID = @G", SqlHelper.P("@G", group));
