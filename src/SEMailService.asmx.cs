@@ -5,6 +5,8 @@ using System.Web.Services;
 using System.Net;
 using System.Net.Mail;
 using System.Configuration;
+using System.IO;
+using System.Reflection;
 
 namespace SE
 {
@@ -46,6 +48,11 @@ namespace SE
             catch (Exception ex)
             {
                 throw new Exception(ex.Message);
+            }
+            finally
+            {
+                mailmessage.Dispose();
+                mailclient.Dispose();
             }
             return true;
         }
@@ -101,12 +108,18 @@ namespace SE
             mailmessage.IsBodyHtml = true;
 
             //add attachment
+            // Only files in the ReportCenter folder, where AutoSendEmail exports the report files
+            // (the site root found the same way, from this assembly's path), are attached.
+            string reportFolder = new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath;
+            reportFolder = Path.GetDirectoryName(Path.GetDirectoryName(reportFolder)) + Path.DirectorySeparatorChar + "ReportCenter" + Path.DirectorySeparatorChar;
             string[] attachmentArray = AttachmentUrl.Split(';');
             List<Attachment> attachmentObjList = new List<Attachment>();
             foreach (string attachmentUrl in attachmentArray)
             {
                 if (!string.IsNullOrEmpty(attachmentUrl))
                 {
+                    if (!Path.GetFullPath(attachmentUrl.Replace('\\', Path.DirectorySeparatorChar)).StartsWith(reportFolder, StringComparison.OrdinalIgnoreCase))
+                        throw new Exception("Can't send the Email.Because the attachment is not in the report folder.");
                     Attachment at = new Attachment(attachmentUrl);
                     attachmentObjList.Add(at);
                     mailmessage.Attachments.Add(at);
@@ -121,10 +134,15 @@ namespace SE
             {
                 throw new Exception(ex.Message);
             }
-            //remove attachment
-            foreach (Attachment at in attachmentObjList)
+            finally
             {
-                at.Dispose();
+                //remove attachment
+                foreach (Attachment at in attachmentObjList)
+                {
+                    at.Dispose();
+                }
+                mailmessage.Dispose();
+                mailclient.Dispose();
             }
             return true;
         }

@@ -137,6 +137,14 @@ namespace SE.Tests
                 Assert.Contains(">true</boolean>", new StreamReader(resp.GetResponseStream()).ReadToEnd());
             }
             Assert.NotNull(SiteFixture.WaitForMail(subject));
+
+            // An attachment from outside the report folder is refused, and nothing is sent.
+            string file = Path.GetTempFileName();
+            s.Post("SEMailService.asmx/SendMail1", new Dictionary<string, string> { { "From", "se@se.local" }, { "FromName", "SE" },
+                { "To", "ws@se.local" }, { "Subject", subject + " file" }, { "Body", "hello" }, { "AttachmentUrl", file } });
+            File.Delete(file);
+            Assert.Contains("not in the report folder", s.Html);
+            Assert.Null(SiteFixture.WaitForMail(subject + " file", 3));
         }
 
         [Fact]
