@@ -663,8 +663,10 @@ namespace SE
                             CC = userTable[0].Email;
 
 
-                            int _theMonth = month - 1;
-                            int _theYear = year;
+                            // Last month, and below the month before it, roll back to December
+                            // of the previous year from January.
+                            int _theMonth = month == 1 ? 12 : month - 1;
+                            int _theYear = month == 1 ? year - 1 : year;
 
                             //邮件频率
                             if (noticeEmail.IsForceSend(year, month, supplier.SupplierNO))
@@ -689,8 +691,9 @@ namespace SE
                                 else if (noticeEmail.CheckAlert(snID, _theYear, _theMonth) == true
                                     && noticeEmail.CountAlert(snID, year) <= 3)
                                 {
-                                    int _theMonth2 = _theMonth - 1;
-                                    if (noticeEmail.CheckAlert(snID, _theYear, _theMonth2) == true)
+                                    int _theMonth2 = _theMonth == 1 ? 12 : _theMonth - 1;
+                                    int _theYear2 = _theMonth == 1 ? _theYear - 1 : _theYear;
+                                    if (noticeEmail.CheckAlert(snID, _theYear2, _theMonth2) == true)
                                     {
                                         content = emailcontent.GetContent(BusinessLogic.EmailContent.EmailType.供应商预警,
                                             BusinessLogic.EmailContent.Frequency.第二次警告);

@@ -29,13 +29,13 @@ namespace SE.Tests
         {
             string id = Guid.NewGuid().ToString("N").Substring(0, 8);
             string notice = "l13n" + id, report = "l13r" + id, supplierMail = "l13s" + id + "@se.local";
-            Guid[] snIDs = Enumerable.Range(0, 11).Select(k => Guid.NewGuid()).ToArray();
+            Guid[] snIDs = Enumerable.Range(0, 13).Select(k => Guid.NewGuid()).ToArray();
             var lists = SqlHelper.FillTable("SELECT ID, EmailList FROM S_EmailList");
             try
             {
-                SqlHelper.ExecuteNonQuery("DELETE FROM S_MonthState WHERE EYear = @Y", SqlHelper.P("@Y", Year));
-                SqlHelper.ExecuteNonQuery("DELETE FROM S_QualityEvaluate WHERE EYear = @Y", SqlHelper.P("@Y", Year));
-                SqlHelper.ExecuteNonQuery("DELETE FROM S_EmailMessage WHERE EYear = @Y", SqlHelper.P("@Y", Year));
+                SqlHelper.ExecuteNonQuery("DELETE FROM S_MonthState WHERE EYear >= @Y", SqlHelper.P("@Y", Year));
+                SqlHelper.ExecuteNonQuery("DELETE FROM S_QualityEvaluate WHERE EYear >= @Y", SqlHelper.P("@Y", Year));
+                SqlHelper.ExecuteNonQuery("DELETE FROM S_EmailMessage WHERE EYear >= @Y", SqlHelper.P("@Y", Year));
                 foreach (string user in new[] { notice, report })
                 {
                     SqlHelper.ExecuteNonQuery("INSERT INTO UserInfo (UserID, UserName, Email) VALUES (@ID, @ID, @Email)",
@@ -45,13 +45,23 @@ namespace SE.Tests
                 }
                 // Ten suppliers below the alert score in month 4 (the report's table, one line of the mail, is
                 // over 1,000 bytes); in month 6 one without an e-mail address (NULL).
-                for (int k = 0; k < 11; k++)
+                for (int k = 0; k < 13; k++)
                 {
                     SqlHelper.ExecuteNonQuery("INSERT INTO S_SupplierInfo (SnID, SupplierID, CompanyName, Email, InnerContact) VALUES (@SnID, @No, @Name, @Email, 'admin')",
                         SqlHelper.P("@SnID", snIDs[k]), SqlHelper.P("@No", "L13" + id + k), SqlHelper.P("@Name", "Supplier L13" + id + k),
-                        SqlHelper.P("@Email", k < 10 ? (object)(k + supplierMail) : DBNull.Value));
-                    SqlHelper.ExecuteNonQuery("INSERT INTO S_QualityEvaluate (SnID, SupplierID, EYear, EMonth, TotalScore) VALUES (@SnID, @No, @Y, @M, 50)",
-                        SqlHelper.P("@SnID", snIDs[k]), SqlHelper.P("@No", "L13" + id + k), SqlHelper.P("@Y", Year), SqlHelper.P("@M", k < 10 ? 4 : 6));
+                        SqlHelper.P("@Email", k != 10 ? (object)(k + supplierMail) : DBNull.Value));
+                    if (k < 11)
+                    {
+                        SqlHelper.ExecuteNonQuery("INSERT INTO S_QualityEvaluate (SnID, SupplierID, EYear, EMonth, TotalScore) VALUES (@SnID, @No, @Y, @M, 50)",
+                            SqlHelper.P("@SnID", snIDs[k]), SqlHelper.P("@No", "L13" + id + k), SqlHelper.P("@Y", Year), SqlHelper.P("@M", k < 10 ? 4 : 6));
+                    }
+                }
+                // Two more below it since December: 11 in December and January, 12 in December to February of the
+                // next year; each is mailed for its last month, the months before already alerted.
+                foreach (var m in new[] { new[] { 11, Year, 12, 1 }, new[] { 11, Year + 1, 1, 0 }, new[] { 12, Year, 12, 1 }, new[] { 12, Year + 1, 1, 1 }, new[] { 12, Year + 1, 2, 0 } })
+                {
+                    SqlHelper.ExecuteNonQuery("INSERT INTO S_QualityEvaluate (SnID, SupplierID, EYear, EMonth, TotalScore, IsAlerted) VALUES (@SnID, @No, @Y, @M, 50, @A)",
+                        SqlHelper.P("@SnID", snIDs[m[0]]), SqlHelper.P("@No", "L13" + id + m[0]), SqlHelper.P("@Y", m[1]), SqlHelper.P("@M", m[2]), SqlHelper.P("@A", m[3]));
                 }
 
                 // The mails are sent in a fresh application domain: once this process has used
@@ -69,6 +79,9 @@ namespace SE.Tests
                 Assert.Contains("C-Supplier historic performance.xls", mail);
                 // First alert month of the year, none the month before: the tier "below the alert score".
                 Assert.Contains("Your quality score of last month was below the alert score", SiteFixture.WaitForMail("9" + supplierMail));
+                // Alerted in December and January: two months in a row; in December to February: three.
+                Assert.Contains("First Warning", SiteFixture.WaitForMail("11" + supplierMail));
+                Assert.Contains("Second Warning", SiteFixture.WaitForMail("12" + supplierMail));
                 var state = new EvaluationBLL().GetStateInfoByYM(Year, 4)[0];
                 Assert.True(state.notice && state.report && state.alert);
                 Assert.Equal(12, new NoticeEmailBLL().GetEmailMessages(Year, 4).Select("Message LIKE '%发送成功%'").Length);
@@ -177,7 +190,7 @@ namespace SE.Tests
             return new W.TableRow(cells.Select(c => new W.TableCell(new W.Paragraph(new W.Run(new W.Text(c))))));
         }
 
-        /// <summary>Runs in the fresh domain: notice, report and alert mail of month 4, report of month 5, alert mail of month 6.</summary>
+        /// <summary>Runs in the fresh domain: notice, report and alert mail of month 4, report of month 5, alert mail of month 6, and of January and February next year.</summary>
         private static void SendMails()
         {
             DataAccess.DBConfig.ConnectionString = SiteFixture.ConnectionString;
@@ -193,6 +206,8 @@ namespace SE.Tests
             auto.sendAlertEmail(Year, 4);
             auto.sendReportEmail(Year, 5);
             auto.sendAlertEmail(Year, 6);
+            auto.sendAlertEmail(Year + 1, 1);
+            auto.sendAlertEmail(Year + 1, 2);
         }
 
         /// <summary>The full form name (or __doPostBack target) of the control whose ID is id.</summary>
