@@ -203,7 +203,7 @@ namespace SE
             string info = fullname.Substring(0, fullname.LastIndexOf(Path.DirectorySeparatorChar));
             info = info.Substring(0, info.LastIndexOf(Path.DirectorySeparatorChar));
             // saveFileName comes in as a bare file name and leaves as a full path, or as "" when
-            // there is no data. Callers attach it only when it is non-empty.
+            // there is no data or the export fails. Callers attach it only when it is non-empty.
             saveFileName = info + "\\ReportCenter\\" + saveFileName;
 
             string rptFileName = info + "\\ReportCenter\\";
@@ -231,13 +231,15 @@ namespace SE
                 {
                     rpt.SetParameterValue("date", year.ToString() + "年");
                 }
-                // Export errors are swallowed, and saveFileName keeps the full path either way.
                 try
                 {
                     rpt.ExportToDisk(ExportFormatType.Excel, saveFileName);//保存到本地
                 }
                 catch
-                { }
+                {
+                    saveFileName = "";
+                }
+                rpt.Dispose();
             }
         }
         /// <summary>
