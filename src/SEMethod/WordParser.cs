@@ -114,9 +114,14 @@ namespace SE.SEMethod
         {
             _status = ParserStatus.Start;
             // The htm name is the file name with "doc" replaced everywhere by "htm"; this also
-            // changes "doc" inside the name and turns ".docx" into ".htmx".
+            // changes "doc" inside the name and turns ".docx" into ".htmx". A name without a
+            // lower-case "doc" (e.g. "A.DOC") gets ".htm" added, so the source is not overwritten.
             string _tempname = _filepath.Substring(_filepath.LastIndexOf("\\") + 1);
             string _htmfile = _tempname.Replace(Doc, HTML);
+            if (_htmfile == _tempname)
+            {
+                _htmfile = _tempname + "." + HTML;
+            }
             // The htm file is written to the process working directory, not next to the source
             // file.
             _htmfile = System.Environment.CurrentDirectory + "\\" + _htmfile;
@@ -237,11 +242,16 @@ namespace SE.SEMethod
                 spanstart = tdlstr.IndexOf(SPANSTART); //span开始标志的位置
                 spanend = tdlstr.IndexOf(SPANEND); //span结束标志的位置
 
-                // Once no complete span pair remains, the loop condition ends the loop.
+                // A closing tag before the next opening one (left by nested spans) is skipped. Once
+                // no complete span pair remains, the loop condition ends the loop.
                 if (spanstart > -1 && spanend > -1 && spanend > spanstart)
                 {
                     string temp = tdlstr.Substring(spanstart, spanend - spanstart);
                     sb.Append(temp.Substring(temp.LastIndexOf(">") + 1) ?? "");
+                    tdlstr = tdlstr.Substring(spanend + SPANEND.Length);
+                }
+                else if (spanend > -1)
+                {
                     tdlstr = tdlstr.Substring(spanend + SPANEND.Length);
                 }
             } while (spanstart > -1 && spanend > -1 && tdlstr.Length > 0);

@@ -6,6 +6,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using BusinessLogic.EmailTo;
 using BusinessLogic.QualityEvaluation;
 using DataAccess;
@@ -169,19 +170,33 @@ namespace SE.Tests
             try
             {
                 Environment.CurrentDirectory = dir;
-                using (var doc = WordprocessingDocument.Create("keys.docx", DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+                // Also an upper-case extension, the file in the working directory named as the parser names
+                // its htm file there (directory + "\\" + name): the htm goes beside it, the source stays.
+                foreach (string file in new[] { "keys.docx", dir + "\\KEYS.DOCX" })
                 {
-                    doc.AddMainDocumentPart().Document = new W.Document(new W.Body(new W.Table(Row("Name", "Alice"), Row("Code", "42"))));
+                    using (var doc = WordprocessingDocument.Create(file, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+                    {
+                        doc.AddMainDocumentPart().Document = new W.Document(new W.Body(new W.Table(Row("Name", "Alice"), Row("Code", "42"))));
+                    }
+                    var parser = new SE.SEMethod.WordParser { FilePath = file };
+                    Assert.Equal(SE.SEMethod.WordParser.ParserStatus.End, parser.ReaderWordFile());
+                    Assert.Equal(new object[] { "Name", "Code" }, parser.Keys.ToArray());
+                    Assert.Equal(new object[] { "Alice", "42" }, parser.Values.ToArray());
+                    Assert.True(File.Exists(file), file);
                 }
-                var parser = new SE.SEMethod.WordParser { FilePath = "keys.docx" };
-                Assert.Equal(SE.SEMethod.WordParser.ParserStatus.End, parser.ReaderWordFile());
-                Assert.Equal(new object[] { "Name", "Code" }, parser.Keys.ToArray());
-                Assert.Equal(new object[] { "Alice", "42" }, parser.Values.ToArray());
+
+                // A cell whose spans nest (as Word writes formatted text) followed by another span.
+                var nested = new SE.SEMethod.WordParser();
+                var parse = Task.Run(() => typeof(SE.SEMethod.WordParser).GetMethod("ParseLine", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(nested, new object[] { "<td><p><span lang=EN-US><span style='color:red'>Ali</span></span><span>ce</span></p></td>" }));
+                Assert.True(parse.Wait(10000));
+                Assert.Equal(new object[] { "Alice" }, nested.Values.ToArray());
             }
             finally
             {
                 Environment.CurrentDirectory = old;
                 Directory.Delete(dir, true);
+                File.Delete(dir + "\\KEYS.DOCX");
             }
         }
 
