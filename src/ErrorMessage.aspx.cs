@@ -14,7 +14,7 @@ namespace SE
 {
     public class ErrorMessage : System.Web.UI.Page
     {
-        private static Exception ex1;
+        private Exception ex1 { get { return (Exception)Session["ErrorMessageException"]; } set { Session["ErrorMessageException"] = value; } }
         protected System.Web.UI.HtmlControls.HtmlForm form1;
         protected System.Web.UI.WebControls.Label lblDetailError;
         protected System.Web.UI.WebControls.Button btnClose;
@@ -27,11 +27,20 @@ namespace SE
             {
                 // 支持_退回错误信息，本要求，修改按照IIS.NET的模式，
                 // 改为网站本身捕获错误信息的模式，以便能够获取错误信息。
-                string ret = Request.Params["err"].ToString();
-                string msg = ErrorDictionary.ErrorDic[ret].GetBaseException().Message;
-                ex1 = ErrorDictionary.ErrorDic[ret];
-                lblDetailError.Text = msg;
-                ErrorDictionary.ErrorDic.Remove(ret);
+                // The entry is taken once: shown again, or without err, the page shows no error.
+                // Application_Error adds entries under the same lock.
+                string ret = Request.Params["err"];
+                lock (ErrorDictionary.ErrorDic)
+                {
+                    if (ret == null || !ErrorDictionary.ErrorDic.ContainsKey(ret))
+                    {
+                        return;
+                    }
+                    string msg = ErrorDictionary.ErrorDic[ret].GetBaseException().Message;
+                    ex1 = ErrorDictionary.ErrorDic[ret];
+                    lblDetailError.Text = msg;
+                    ErrorDictionary.ErrorDic.Remove(ret);
+                }
             }
 
         }
@@ -57,8 +66,10 @@ namespace SE
                         {
                             ms.SendMail(supuserEmail, supname, suport_email, "Error Report", str);
                         }
-                        catch
-                        { }
+                        catch (Exception err)
+                        {
+                            lblDetailError.Text = err.Message;
+                        }
                     }
                 }
                 else

@@ -28,7 +28,7 @@ namespace SE
         protected System.Web.UI.WebControls.HiddenField HiddenField1;
         protected System.Web.UI.UpdateProgress UpdateProgress1;
 
-        private static Exception ex;
+        private Exception ex { get { return (Exception)Session["MasterPageException"]; } set { Session["MasterPageException"] = value; } }
         /// <summary>
         /// Page_Load加载事件
         /// 1.添加显示登录者信息
@@ -55,6 +55,7 @@ namespace SE
         /// </summary>
         protected void MasterScriptManager_AsyncPostBackError(object sender, AsyncPostBackErrorEventArgs e)
         {
+            ex = e.Exception;
             if (e.Exception.GetType() == typeof(Exception))
             {
                 MasterScriptManager.AsyncPostBackErrorMessage = e.Exception.Message;
@@ -84,7 +85,7 @@ namespace SE
 
         protected void imgSender_Click(object sender, EventArgs e)
         {
-            Exception ex = MasterPage.ex;
+            Exception ex = this.ex;
             try
             {
                 //send error to superuser division's email address and system's email.
@@ -98,7 +99,7 @@ namespace SE
                     {
                         string supuserEmail = userditable[0].Email.ToString();
                         string supname = "TALDENO_SE";
-                        Utility.Tools.WriteError six = new Utility.Tools.WriteError(MasterPage.ex, this.Page.Title);
+                        Utility.Tools.WriteError six = new Utility.Tools.WriteError(ex, this.Page.Title);
                         string str = six.ErrorInfo(Utility.Tools.LogType.ErrorLog);
 
                         using (MailService ms = new MailService())
@@ -120,7 +121,7 @@ namespace SE
             catch
             { }
 
-            MasterPage.ex = null;
+            this.ex = null;
         }
     }
 }

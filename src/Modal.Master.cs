@@ -16,9 +16,9 @@ namespace SE
     public partial class Modal : System.Web.UI.MasterPage
     {
         /// <summary>
-        /// Static, so one value is shared by every request and every user of the application.
+        /// The session's last async postback error, which the error report sends.
         /// </summary>
-        private static Exception ex;
+        private Exception ex { get { return (Exception)Session["ModalException"]; } set { Session["ModalException"] = value; } }
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -30,6 +30,7 @@ namespace SE
         /// </summary>
         protected void ModalScriptManager_AsyncPostBackError(object sender, AsyncPostBackErrorEventArgs e)
         {
+            ex = e.Exception;
             // The exact type check means only a plain Exception shows its own message. Derived
             // exception types show the message of their base exception.
             if (e.Exception.GetType() == typeof(Exception))

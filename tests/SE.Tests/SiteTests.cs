@@ -61,8 +61,29 @@ namespace SE.Tests
             s.Get("ReportCenter/HistoryDetail.aspx?SupplierID=x&Year=notayear&Month=1");
             Assert.EndsWith("/ErrorMessage.aspx", s.Url.AbsolutePath);
             Assert.Contains("not in a correct format", s.Html);
+            // Another user's error page opened meanwhile: each report carries its own error.
+            var other = WebSession.SignIn("admin");
+            other.Get("SupplierManager/SupplierGroupManager.aspx");
+            Pages.Click(other, "ibtnDelete");
+            string page = s.Url.PathAndQuery;
             s.Submit("btnSendError");
-            Assert.NotNull(SiteFixture.WaitForMail("Error Report"));
+            Assert.Contains("not in a correct format", SiteFixture.WaitForMail(page));
+            // Shown again (its entry is gone) or without its parameter: the page itself fails no more.
+            s.Get(page);
+            Assert.Equal(page, s.Url.PathAndQuery);
+            s.Get("ErrorMessage.aspx");
+            Assert.Equal("/ErrorMessage.aspx", s.Url.PathAndQuery);
+
+            // A partial update that fails (a new user with a taken ID, posted as the browser does), then the
+            // master page's error report.
+            s.Get("UserManager/AccountManager.aspx");
+            Pages.Click(s, "imgAdd");
+            string insert = Pages.Target(s, "InsertButton");
+            s.Submit(null, Pages.Fields("UserIDTextBox", "admin", "UserNameTextBox", "Admin", "PasswordTextBox", "pw1",
+                "ctl00$MasterScriptManager", "ctl00$ContentPlaceHolder1$uplDetail|" + insert), insert);
+            s.Get("UserManager/AccountManager.aspx");
+            s.Submit("imgSender");
+            Assert.Contains("SqlException", SiteFixture.WaitForMail("Page title: Account Manager"));
         }
     }
 }
