@@ -42,10 +42,12 @@ namespace SE
         }
         protected void Application_Start(object sender, EventArgs e)
         {
+            // Session_Start casts this to int, so it is set before anything below can throw.
+            Application["Online"] = 0;
             try
             {
                 // Both DBConfig classes need the same connection string. A missing entry throws
-                // here, and the catch below swallows it.
+                // here, and the catch below writes it to the trace.
                 DBConfig.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["SEDBConnectionString"].ToString();
                 DataAccess.DBConfig.ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["SEDBConnectionString"].ToString();
                 DBConfig.ProviderName = "System.Data.SqlClient";
@@ -55,12 +57,10 @@ namespace SE
                 double overtime = Convert.ToDouble(ConfigurationManager.AppSettings["overdueCheckHours"]);
                 e1.SetSendInterval(overtime);
                 Application["AutoSendEmil"] = e1;
-                // Session_Start casts this to int. If anything above throws first, it stays unset
-                // and that cast fails.
-                Application["Online"] = 0;
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceError(ex.ToString());
             }
         }
 
