@@ -33,6 +33,10 @@ namespace SE
         }
         protected void btTest_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid)
+            {
+                return;
+            }
             MailService ms = new MailService();
             string sUserName = "EmailTest";
             //邮件发送方email地址
