@@ -88,9 +88,10 @@ namespace SE
         #region 事件(Time_Elapsed)处理 :
         /// <summary>
         /// System.Timers raises Elapsed on a pool thread without waiting for the previous tick to
-        /// finish, so a slow send can overlap the next tick. To, CC, mailSubject and body are
-        /// instance fields, and both ticks write them.
+        /// finish, and To, CC, mailSubject and body are instance fields, so a tick that comes while
+        /// the previous one still runs waits for it to end (and then finds its flags set).
         /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private void Time_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             int _theYear, _theMonth, _theDay, _hour;
