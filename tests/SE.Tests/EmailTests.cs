@@ -6,7 +6,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
+using System.Threading;
 using BusinessLogic.EmailTo;
 using BusinessLogic.QualityEvaluation;
 using DataAccess;
@@ -187,9 +187,10 @@ namespace SE.Tests
 
                 // A cell whose spans nest (as Word writes formatted text) followed by another span.
                 var nested = new SE.SEMethod.WordParser();
-                var parse = Task.Run(() => typeof(SE.SEMethod.WordParser).GetMethod("ParseLine", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(nested, new object[] { "<td><p><span lang=EN-US><span style='color:red'>Ali</span></span><span>ce</span></p></td>" }));
-                Assert.True(parse.Wait(10000));
+                var parse = new Thread(() => typeof(SE.SEMethod.WordParser).GetMethod("ParseLine", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(nested, new object[] { "<td><p><span lang=EN-US><span style='color:red'>Ali</span></span><span>ce</span></p></td>" })) { IsBackground = true };
+                parse.Start();
+                Assert.True(parse.Join(10000));
                 Assert.Equal(new object[] { "Alice" }, nested.Values.ToArray());
             }
             finally
