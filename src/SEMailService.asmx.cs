@@ -23,7 +23,7 @@ namespace SE
 
             SmtpClient mailclient = new SmtpClient(SmtpServer);
             mailclient.DeliveryMethod = SmtpDeliveryMethod.Network;
-            mailclient.Credentials = (ICredentialsByHost)new NetworkCredential(SmtpUserID, Password);
+            mailclient.Credentials = new NetworkCredential(SmtpUserID, Password);
 
             MailMessage mailmessage = new MailMessage();
             mailmessage.From = new MailAddress(From, FromName);
@@ -89,7 +89,7 @@ namespace SE
 
             SmtpClient mailclient = new SmtpClient(SmtpServer);
             mailclient.DeliveryMethod = SmtpDeliveryMethod.Network;
-            mailclient.Credentials = (ICredentialsByHost)new NetworkCredential(SmtpUserID, Password);
+            mailclient.Credentials = new NetworkCredential(SmtpUserID, Password);
 
             MailMessage mailmessage = new MailMessage();
             mailmessage.From = new MailAddress(From, FromName);

@@ -473,7 +473,7 @@ namespace SE.ReportCenter
                     chk.Checked = true;
                 }
                 
-               string IsAlerted= BllAlertScore.getIsAlerted(SupLER.Text, (Int16)Convert.ToInt16(EYearRowE.Text), (Int16)Convert.ToInt16(EMonthRowE.Text));
+               string IsAlerted= BllAlertScore.getIsAlerted(SupLER.Text, Convert.ToInt16(EYearRowE.Text), Convert.ToInt16(EMonthRowE.Text));
                // The flag is compared as the string "True". An already alerted row stays checked
                // but is disabled, so it cannot be sent twice.
                if (IsAlerted == "True")
