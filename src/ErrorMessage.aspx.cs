@@ -57,8 +57,8 @@ namespace SE
                 {
                     string supuserEmail = userditable[0].Email.ToString();
                     string supname = "TALDENO_SE";
-                    Utility.Tools.WriteError six = new Utility.Tools.WriteError(ex);
-                    string str = six.ErrorInfo(Utility.Tools.LogType.ErrorLog);
+                    Utility.Tools.WriteError writeError = new Utility.Tools.WriteError(ex);
+                    string str = writeError.ErrorInfo(Utility.Tools.LogType.ErrorLog);
 
                     using (MailService ms = new MailService())
                     {

@@ -99,8 +99,8 @@ namespace SE
                     {
                         string supuserEmail = userditable[0].Email.ToString();
                         string supname = "TALDENO_SE";
-                        Utility.Tools.WriteError six = new Utility.Tools.WriteError(ex, this.Page.Title);
-                        string str = six.ErrorInfo(Utility.Tools.LogType.ErrorLog);
+                        Utility.Tools.WriteError writeError = new Utility.Tools.WriteError(ex, this.Page.Title);
+                        string str = writeError.ErrorInfo(Utility.Tools.LogType.ErrorLog);
 
                         using (MailService ms = new MailService())
                         {

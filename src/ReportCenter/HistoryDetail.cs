@@ -74,9 +74,9 @@ namespace SE.ReportCenter
             BusinessLogic.ReportCenter.QualityEvaluationReportBLL historyBLL = new BusinessLogic.ReportCenter.QualityEvaluationReportBLL();
             DataTable cakeData = new DataTable();
             cakeData = historyBLL.TGetCakeData(sSupplierID, EYear, EMonth);
-            crHistoryDetail cakeData0 = new crHistoryDetail();
-            cakeData0.SetDataSource(cakeData);
-            CrystalReportViewer1.ReportSource = cakeData0;
+            crHistoryDetail cakeReport = new crHistoryDetail();
+            cakeReport.SetDataSource(cakeData);
+            CrystalReportViewer1.ReportSource = cakeReport;
             CrystalReportViewer1.DataBind();
         }
 

@@ -568,7 +568,7 @@ namespace SE.ReportCenter
                 string ReportPath = Server.MapPath(FilePath);
 
                 //ExportToDisk用来导出在文件到相应的路径。在这里指定的路径就是服务器上的路径
-                myReport.ExportToDisk(ExportFormatType.WordForWindows, @ReportPath);
+                myReport.ExportToDisk(ExportFormatType.WordForWindows, ReportPath);
                 myReport.Dispose();
                 // Passing false keeps the request running instead of aborting the thread.
                 Response.Redirect(FilePath, false);
@@ -705,8 +705,8 @@ namespace SE.ReportCenter
                 int lastyear = sYear;
                 int lastmonth = sMonth;
 
-                string SupplierName = "";//供应商名称
-                string SupplierID = Resources.SEResource.CSEI0001;
+                string SupplierNo = "";//供应商编号
+                string fromName = Resources.SEResource.CSEI0001;
                 string from = ConfigurationManager.AppSettings["EmailFrom"];
                 string to = "";
                 string cc = "";
@@ -744,8 +744,8 @@ namespace SE.ReportCenter
                         string CompanyName = ""; //供应商名称
                         try
                         {
-                            SupplierName = SupplierLabelID.Text;
-                            CleverSoft.SOA.Infrastructure.Supplier.Supplier supplier = supBLL.GetSupplierByNo(SupplierName);
+                            SupplierNo = SupplierLabelID.Text;
+                            CleverSoft.SOA.Infrastructure.Supplier.Supplier supplier = supBLL.GetSupplierByNo(SupplierNo);
 
                             DataAccess.SEDBEntity.S_EmailContent NoticeContentDR = new DataAccess.SEDBEntity.S_EmailContent();
                             // supinfo[0] throws when the supplier has no linked user. The catch below
@@ -767,8 +767,8 @@ namespace SE.ReportCenter
                             supID = supplier.SupplierID;
 
 
-                            fileStream.Write(new UTF8Encoding(true).GetBytes("supplierName:" + SupplierName + "    to:" + to + "     lastyear:" + changeyear + "   lastmonth:" + changemonth + "   supplierID:" + supID + "\r\n"), 0,
-                                new UTF8Encoding(true).GetBytes("supplierName:" + SupplierName + "    to:" + to + "     lastyear:" + changeyear + "   lastmonth:" + changemonth + "   supplierID:" + supID + "\r\n").Length);
+                            fileStream.Write(new UTF8Encoding(true).GetBytes("supplierName:" + SupplierNo + "    to:" + to + "     lastyear:" + changeyear + "   lastmonth:" + changemonth + "   supplierID:" + supID + "\r\n"), 0,
+                                new UTF8Encoding(true).GetBytes("supplierName:" + SupplierNo + "    to:" + to + "     lastyear:" + changeyear + "   lastmonth:" + changemonth + "   supplierID:" + supID + "\r\n").Length);
 
                             // The order of these tests sets the warning grade. A forced send wins
                             // first, then five or more alerts this year, then the consecutive-month
@@ -839,10 +839,10 @@ namespace SE.ReportCenter
                             mailBody = mailBody + Content_Middelde + "<Br/><Br/>";
                             mailBody = mailBody + NoticeContentDR.ContentBottom + "<Br/><Br/>";
 
-                            fileStream.Write(new UTF8Encoding(true).GetBytes("from:" + from + "    fromname:" + SupplierID + "     To:" + to + "   CC:" + cc + "   mailSubject:" + mailSubject + "\r\n     body:" + mailBody + "\r\n"),
-                             0, new UTF8Encoding(true).GetBytes("from:" + from + "    fromname:" + SupplierID + "     To:" + to + "   CC:" + cc + "   mailSubject:" + mailSubject + "\r\n     body:" + mailBody + "\r\n").Length);
+                            fileStream.Write(new UTF8Encoding(true).GetBytes("from:" + from + "    fromname:" + fromName + "     To:" + to + "   CC:" + cc + "   mailSubject:" + mailSubject + "\r\n     body:" + mailBody + "\r\n"),
+                             0, new UTF8Encoding(true).GetBytes("from:" + from + "    fromname:" + fromName + "     To:" + to + "   CC:" + cc + "   mailSubject:" + mailSubject + "\r\n     body:" + mailBody + "\r\n").Length);
 
-                            mailService.SendMail(from, @SupplierID, to, cc, mailSubject, mailBody);
+                            mailService.SendMail(from, fromName, to, cc, mailSubject, mailBody);
 
                         }
                         #region
@@ -858,8 +858,8 @@ namespace SE.ReportCenter
                             // the next send skips it.
                             if (sendEmailMessage == "")
                             {
-                                SupplierName = SupplierLabelID.Text;
-                                CleverSoft.SOA.Infrastructure.Supplier.Supplier supplier = supBLL.GetSupplierByNo(SupplierName);
+                                SupplierNo = SupplierLabelID.Text;
+                                CleverSoft.SOA.Infrastructure.Supplier.Supplier supplier = supBLL.GetSupplierByNo(SupplierNo);
                                 EBL.AlertEmailSended(supplier.SupplierID, lastyear, lastmonth);
                                 sendEmailMessage = "发送成功！";
                             }

@@ -89,7 +89,7 @@ namespace SE.ReportCenter
             sGroupID = Request.QueryString["GroupID"].ToString();
 
             BusinessLogic.ReportCenter.QualityEvaluationReportBLL Obj = new BusinessLogic.ReportCenter.QualityEvaluationReportBLL();
-            DataTable dtOclOcl = new DataTable();
+            DataTable summationData = new DataTable();
             string sSupplierID2 = "";
             Guid GroupID = Guid.Empty;
 
@@ -111,11 +111,11 @@ namespace SE.ReportCenter
 
             // The argument order is both years first, then both months, unlike the query string
             // order.
-            dtOclOcl = Obj.TGet(GroupID, sSupplierID2, Year1, Year2, Month1, Month2);
+            summationData = Obj.TGet(GroupID, sSupplierID2, Year1, Year2, Month1, Month2);
 
             // A null or empty result only reveals the message panel; the viewer is left without a
             // source.
-            if (dtOclOcl == null || dtOclOcl.Rows.Count < 1)
+            if (summationData == null || summationData.Rows.Count < 1)
             {
                 this.Panel1.Visible = true;
             }
@@ -124,7 +124,7 @@ namespace SE.ReportCenter
                 // The data table is bound straight to the report, so its columns must match the
                 // fields defined in the .rpt file.
                 SE.ReportCenter.crMulSupplierSummation crMulSupplierCrosstab1 = new SE.ReportCenter.crMulSupplierSummation();
-                crMulSupplierCrosstab1.SetDataSource(dtOclOcl);
+                crMulSupplierCrosstab1.SetDataSource(summationData);
                 this.CrystalReportViewer1.ReportSource = crMulSupplierCrosstab1;
                 this.CrystalReportViewer1.DataBind();
             }

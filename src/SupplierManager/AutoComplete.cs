@@ -83,9 +83,9 @@ namespace SE.SupplierManager
 
         public List<Supplier> GetSupplierName(string name)
         {
-            List<Supplier> RequestOrders = supplierBll.GetAllSupplier();
-            List<Supplier> GoIDSearch = RequestOrders.Where(si => si.SupplierName.StartsWith(name.Trim())).ToList<Supplier>();
-            return GoIDSearch;
+            List<Supplier> allSuppliers = supplierBll.GetAllSupplier();
+            List<Supplier> matches = allSuppliers.Where(si => si.SupplierName.StartsWith(name.Trim())).ToList<Supplier>();
+            return matches;
         }
     }
 }
