@@ -262,8 +262,6 @@ namespace SE
                 string info = fullname.Substring(0, fullname.LastIndexOf(Path.DirectorySeparatorChar));
                 info = info.Substring(0, info.LastIndexOf(Path.DirectorySeparatorChar));
                 saveFileName = info + "\\ReportCenter\\" + saveFileName;
-
-                string rptFileName = info + "\\ReportCenter\\";
                 SE.ReportCenter.PercentHistogram rpt = new SE.ReportCenter.PercentHistogram();
                 rpt.SetDataSource(dt1);
                 rpt.SetParameterValue("date", year.ToString() + " 年" + month.ToString() + " 月");
@@ -307,7 +305,6 @@ namespace SE
                 rptFileName += "crYearSupplierJAN_Report.rpt";
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    string yearDt = dt.Rows[i][0].ToString();
                     // Convert.ToInt16 throws OverflowException for values outside the short range.
                     int year = Convert.ToInt16(dt.Rows[i][0].ToString());
                     List<QualityEvaluateData> failSuppliers = evaluationReportBLL.TGetFailSummationDate(null, year, 1, year, 12, 12, Guid.Empty);//历年年评不合格供方
@@ -348,10 +345,7 @@ namespace SE
                 rptFileName += "crYearSupplierJan_Report_Foldline.rpt";
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    string yearDt = dt.Rows[i][0].ToString();
                     int year = Convert.ToInt16(dt.Rows[i][0].ToString());
-                    if (yearDt == "2008")
-                        yearDt = yearDt + "nian";
                     List<QualityEvaluateData> failSuppliers = evaluationReportBLL.TGetFailSummationDate(null, year, 1, year, 12, 12, Guid.Empty);//历年年评不合格供方
 
                     if (year.ToString() != datetoday.Year.ToString())

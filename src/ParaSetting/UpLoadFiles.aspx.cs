@@ -35,9 +35,6 @@ namespace SE.ParaSetting
         {
             if (fuChinese.HasFile)
             {
-                string empFileName = "";
-                empFileName = Path.GetFileNameWithoutExtension(fuChinese.FileName);
-
                 // The limit is 4194304 bytes, exactly 4 MB.
                 if (fuChinese.FileBytes.GetLength(0) > 4194304)
                 {
@@ -70,10 +67,6 @@ namespace SE.ParaSetting
         {
             if (fuEnglish.HasFile)
             {
-                string empFileName = "";
-                // The name is read but never used, because the stored name is fixed.
-                empFileName = Path.GetFileNameWithoutExtension(fuEnglish.FileName);
-
                 if (fuEnglish.FileBytes.GetLength(0) > 4194304)
                 {
                     lblMessageE.Text = "上传文件不可大于4M，请重新上传！";

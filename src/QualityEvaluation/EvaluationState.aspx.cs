@@ -57,7 +57,7 @@ namespace SE.QualityEvaluation
                 EvaluationBLL Obj = new EvaluationBLL();
                 // Creates the month state rows before the first bind so the grid can show them;
                 // the return value is not used.
-                int tmp = Obj.InsertMonthState();
+                Obj.InsertMonthState();
                 gvMonthstate.DataBind();
             }
 

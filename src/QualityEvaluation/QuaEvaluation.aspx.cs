@@ -1015,7 +1015,7 @@ namespace SE.QualityEvaluation
                             fs.Seek(0, SeekOrigin.Begin);
                             int bytesize = fu.PostedFile.ContentLength;
                             byte[] data = new byte[bytesize];
-                            int n2 = fs.Read(data, 0, bytesize);
+                            fs.Read(data, 0, bytesize);
                             string connString = System.Configuration.ConfigurationManager.ConnectionStrings["SEDBConnectionString"].ConnectionString;
                             string updateSql = "update  S_ItemsEvaluationReportDaoru set UploadImage=@img_data  where no=@no";
                             SqlConnection con = new SqlConnection(connString);
@@ -1027,7 +1027,7 @@ namespace SE.QualityEvaluation
                             try
                             {
                                 con.Open();
-                                int result = cmd.ExecuteNonQuery();
+                                cmd.ExecuteNonQuery();
                             }
                             finally
                             {
@@ -1063,8 +1063,6 @@ namespace SE.QualityEvaluation
         {
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                int i = e.Row.DataItemIndex;
-
                 Image Image1 = e.Row.FindControl("Image1") as Image;
                 if (hidHasData.Value.Equals("not"))
                 {

@@ -61,7 +61,6 @@ namespace SE.ReportCenter
             {
                 string Countnames = supplier.SupplierID.ToString() + iYear.ToString() + iMonth.ToString() + score;
                 string[] FilePaths = Directory.GetFiles(Dir);
-                string[] Files = new string[FilePaths.Length];
                 if (FilePaths.Length > 0)
                 {
                     for (int i = 0; i < FilePaths.Length; i++)

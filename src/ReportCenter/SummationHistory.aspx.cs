@@ -78,7 +78,6 @@ namespace SE.ReportCenter
                 Response.Redirect("Quality Evaluation Report.aspx");
             }
 
-            string Month22 = Request["Month2"].ToString();
             sSupplierID = Request["SupplierID"].ToString();
             // Every range value must be present and numeric; a missing or non-integer value throws
             // here.

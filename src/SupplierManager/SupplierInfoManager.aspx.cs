@@ -207,8 +207,6 @@ namespace SE.SupplierManager
                 HiddenField hfGroup_en = (HiddenField)fvSupplierInfo.FindControl("hfGroup");
                 hfGroup_en.Value = ((DropDownList)fvSupplierInfo.FindControl("ddlGroup")).SelectedValue;
             }
-            string sName=((System.Web.UI.WebControls.TextBox)fvSupplierInfo.FindControl("SupplierIDTextBox")).Text;
-            string cName = ((System.Web.UI.WebControls.TextBox)fvSupplierInfo.FindControl("CompanyNameTextBox")).Text;
         }
         protected void gvSupplierInfo_PageIndexChanged(object sender, EventArgs e)
         {
